@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class GondelMotorController : ParkableMotorController
+{
+	protected override float getAngle ()
+	{
+		float angle = transform.localEulerAngles.y;
+		return angle;
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class KindleFix : MonoBehaviour 
+{
+	void Start () {
+	}
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class VerticalLayout : AbstractLayout 
+{
+	public float approxHeight {
+		get;
+		private set;
+	}
+
+	static int CompareLayoutablesByYPos(ILayoutableElement a, ILayoutableElement b) {
+		var elemA = a.getPosition();
+		var elemB = b.getPosition();
+		return elemB.y.CompareTo(elemA.y);
+	}
+
+	protected override void finishedLayout (Vector2 curPos){
+		approxHeight = Mathf.Abs(curPos.y);
+	}
+
+	protected override int sortElements(ILayoutableElement a, ILayoutableElement b){
+		return CompareLayoutablesByYPos(a, b);
+	}
+
+	protected override int sign () {
+		return -1;
+	}
+	protected override int vectorIndex(){
+		return 1;
+	}
+}
