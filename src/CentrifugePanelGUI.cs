@@ -120,7 +120,7 @@ public class CentrifugePanelGUI : BasicPanelRideGUI
     {
         overtakeSliderValues();
         restraintToggle.setIsOnWithoutEvents(centrifugeController.restraintsAreClosingOrClosed());
-        dreherLLToggle.setIsOnWithoutEvents(centrifugeController.isLaufLichterGroupOn(0));
+        dreherLLToggle.setIsOnWithoutEvents(centrifugeController.isLaufLichterGroupOn(1));
     }
 
     /// <summary>

@@ -59,7 +59,10 @@ public class FRSShopBackend : MonoBehaviour
 		
 		string[] platformSpecificSkus = new string[]{};
 		
-		ShopInstance = gameObject.AddComponent<GooglePlayShop>();
+		if (Application.platform == RuntimePlatform.WP8Player)
+			ShopInstance = gameObject.AddComponent<WP8Shop>();
+		else
+			ShopInstance = gameObject.AddComponent<GooglePlayShop>();
 		
 		if (ShopInstance != null)
 		{

@@ -103,6 +103,10 @@ public class GPlayExpansionDownloader : MonoBehaviour {
 	}
 	
 	void setStatusText(string text) {
-		
+		tk2dTextMesh statusText = GetComponent<tk2dTextMesh>();
+		if (statusText) {
+			statusText.text = text;
+			statusText.Commit();
+		}
 	}
 }

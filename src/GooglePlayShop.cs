@@ -55,6 +55,7 @@ public class GooglePlayShop : AbstractShop
 
 	void HandleGoogleIABManagerpurchaseFailedEvent (string obj)
 	{	
+		firePurchaseFailed(obj);
 		removeWaitingLock();
 	}
 

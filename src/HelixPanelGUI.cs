@@ -150,7 +150,7 @@ public class HelixPanelGUI : BasicPanelRideGUI {
 
         this.restraintToggle.setIsOnWithoutEvents(helixController.restraintsAreClosingOrClosed());
 
-        this.gondolaLLToggle.setIsOnWithoutEvents(helixController.isLaufLichterGroupOn(0));
+        this.gondolaLLToggle.setIsOnWithoutEvents(helixController.isLaufLichterGroupOn(1));
     }
 
     private void overtakeSliderValues(MonoBehaviour exceptFrom = null)

@@ -13,7 +13,7 @@ public class HintGUI : MonoBehaviour
 		myText = GetComponent<tk2dTextMesh>();
 	}
 
-	public void showTextHint(string text, float seconds){
+	public void showTextHint(string text, float seconds = 4f){
 		if(myText){
 			myText.text = text;
 			var origColor = myText.color;

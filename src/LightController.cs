@@ -59,13 +59,16 @@ public class LightController : MonoBehaviour {
 	}
 	
 	 public void chooseColor(int color) {
-		enableLights();
+		// Leaving strobe mode switches every spot back on.
+		strobeMode = false;
 		
 		// Indices past the palette leave the colour unchanged, but the spots are still switched
 		// on. This does not set pause, so a running cycle overwrites the chosen colour on the next
 		// Update.
-		if (colors.Length > color)
+		if (colors.Length > color) {
+			currentColor = color;
 			setColor(colors[color]);
+		}
 	}
 	
 	void nextColor(){

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class OuterSpaceRideController : BasicRideController
 {
+    public enum RIDE_OBJECT_GROUPS { MAST, BACK }
     public VerticalGondelShot verticalGondelShot;
     public ComplexMovingRestraintController restraintController;
 

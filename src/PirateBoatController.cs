@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class PirateBoatController : BasicRideController
 {
+    public enum RIDE_OBJECT_GROUPS { GONDEL, STAGE, BACK }
 
     public SinRotationController hauptMotorController;
     public VirtualRestraintController restraintController;

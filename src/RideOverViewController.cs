@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-using Product = InAppWP8.Product;
 
 
 public class RideOverViewController : MonoBehaviour {

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class RiesenradRideController : BasicRideController
 {
+	public enum RIDE_OBJECT_GROUPS { INNERCIRCLE, OUTSIDECIRCLE }
 	public ArmController hauptMotorController;
 
 	public QueuePeopleController peopleController;

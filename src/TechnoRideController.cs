@@ -30,7 +30,7 @@ public class TechnoRideController : BasicRideController {
 	public bool gondelsParked(){
 		// Any gondola motor with nonzero speed means the gondolas are not parked. An empty array
 		// counts as parked.
-		foreach(MotorController c in gondelMotorControllers){
+		foreach(SmoothMotorController c in gondelMotorControllers){
 			Debug.Log(c.getSpeed());
 			if (c.getSpeed() != 0){
 				return false;

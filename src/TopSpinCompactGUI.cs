@@ -28,7 +28,7 @@ public class TopSpinCompactGUI : BasicCompactRideGUI {
 			this.tspinController.setSpeed(FRSGUIHelper.CalcFactorValueToApply( -1, 1, hauptMotorSlider.Value) );
 		}
 		
-		engine1status.Value = tspinController.getSpeedFactor();
+		engine1status.Value = tspinController.getSpeedFactor(false);
 	}
 	
 	void initializeToggles() {

@@ -44,6 +44,8 @@ public class TopSpinPanelGUI : BasicPanelRideGUI {
 		gondelBrakeToggle.OnToggle += HandleGondelBrakeToggleOnToggle;
 		tempStopButton.OnDownUIItem += HandleTempStopButtonOnDownUIItem;
 		tempStopButton.OnReleaseUIItem += HandleTempStopButtonOnReleaseUIItem;
+		fontainButton.OnDownUIItem += HandleFontainButtonOnDownUIItem;
+		fontainButton.OnReleaseUIItem += HandleFontainButtonOnReleaseUIItem;
 	}
 	
 	void Update () {

@@ -48,6 +48,7 @@ public class UIRecorder : MonoBehaviour
 		if(!IsRecording)
 		{
 			IsRecording = true;
+			timeline = new Timeline();
 
 			foreach(RecordableUIElement i in recordables)
 			{

@@ -1,0 +1,117 @@
+/*
+ * Touch and the screen for the host: finds an active object by name ("name" or "parent/name") and
+ * presses, releases, clicks or drags its 2D Toolkit control, presses the back key, and shows the
+ * active scene as text.
+ */
+using System;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+public static class Driver {
+	public static GameObject Find(string name) {
+		string[] path = name.Split('/');
+		string last = path[path.Length - 1];
+		GameObject found = UnityPlayer.Objects.FirstOrDefault(g => g && g.activeInHierarchy && g.name == last &&
+				(path.Length == 1 || (g.transform.parent != null && g.transform.parent.name == path[0])));
+		if (found == null) {
+			throw new ArgumentException("no active object " + name);
+		}
+		return found;
+	}
+
+	static tk2dUIItem Item(string name) {
+		tk2dUIItem item = Find(name).GetComponent<tk2dUIItem>();
+		if (item == null) {
+			throw new ArgumentException(name + " is no button");
+		}
+		return item;
+	}
+
+	public static void Press(string name) {
+		tk2dUIManager.Instance.TouchDown(Item(name));
+		UnityPlayer.Step();
+	}
+
+	public static void Release(string name) {
+		Item(name).Release();
+		UnityPlayer.Step();
+	}
+
+	public static void Click(string name) {
+		Press(name);
+		Release(name);
+	}
+
+	// Drags a slider's thumb to value (0..1) and lets it go.
+	public static void Slide(string name, float value) {
+		tk2dUIScrollbar bar = Find(name).GetComponent<tk2dUIScrollbar>();
+		if (bar == null) {
+			throw new ArgumentException(name + " is no slider");
+		}
+		if (bar.thumbBtn != null) {
+			tk2dUIManager.Instance.TouchDown(bar.thumbBtn);
+		}
+		UnityPlayer.Step();
+		bar.Value = value;
+		UnityPlayer.Step();
+		if (bar.thumbBtn != null) {
+			bar.thumbBtn.Release();
+		}
+		UnityPlayer.Step();
+	}
+
+	public static void Back() {
+		UnityPlayer.PressKey(KeyCode.Escape);
+		UnityPlayer.Step(3);
+	}
+
+	public static string Show() {
+		StringBuilder s = new StringBuilder("scene " + Application.loadedLevelName + "\n");
+		foreach (GameObject g in UnityPlayer.Objects.Where(g => g && g.activeInHierarchy)) {
+			StringBuilder line = new StringBuilder();
+			tk2dTextMesh text = g.GetComponent<tk2dTextMesh>();
+			if (text != null && !string.IsNullOrEmpty(text.text)) {
+				line.Append(" text=\"" + text.text.Replace("\n", " ") + "\"");
+			}
+			tk2dUIToggleButton toggle = g.GetComponent<tk2dUIToggleButton>();
+			if (toggle != null) {
+				line.Append(toggle.IsOn ? " on" : " off");
+			}
+			tk2dUIToggleControl control = g.GetComponent<tk2dUIToggleControl>();
+			if (control != null) {
+				line.Append(control.IsOn ? " on" : " off");
+			}
+			SteppedSnappingSlider stepped = g.GetComponent<SteppedSnappingSlider>();
+			if (stepped != null && stepped.states != null) {
+				line.Append(" state=" + stepped.CurrentState);
+			}
+			tk2dUIScrollbar bar = g.GetComponent<tk2dUIScrollbar>();
+			if (bar != null) {
+				line.Append(" value=" + bar.Value.ToString("0.00"));
+			}
+			Light light = g.GetComponent<Light>();
+			if (light != null) {
+				line.Append(light.enabled ? " light " + light.color : " light off");
+			}
+			Camera cam = g.GetComponent<Camera>();
+			if (cam != null) {
+				line.Append(" camera");
+			}
+			HingeJoint joint = g.GetComponent<HingeJoint>();
+			if (joint != null) {
+				line.Append(" rotation=" + g.transform.localEulerAngles + " motor=" + joint.motor.targetVelocity.ToString("0.0"));
+			}
+			if (g.GetComponent<RideInfo>() != null) {
+				line.Append(" ride");
+			}
+			if (g.transform.localScale == Vector3.zero) {
+				line.Append(" hidden");
+			}
+			if (line.Length > 0 || g.GetComponent<tk2dUIItem>() != null) {
+				s.Append("  " + g.name + line + "\n");
+			}
+		}
+		return s.ToString();
+	}
+}

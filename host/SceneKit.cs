@@ -1,0 +1,202 @@
+/*
+ * What a scene file and the inspector would hold, for the host's scene builders: objects named
+ * after the fields that hold them, unset GUI control fields filled in, hinge joints with their
+ * motors on, and the parts every ride scene has.
+ */
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+public static class SceneKit {
+	// The light slider's states, as BasicCompactRideGUI's switch names them.
+	public static readonly string[] LightStates = { "light_off", "white_light", "red_light", "green_light",
+			"blue_light", "yellow_light", "strobe_light", "fading1_light", "fading2_light" };
+	public const int Cameras = 3;
+
+	public static GameObject Obj(string name, Transform parent = null) {
+		GameObject go = new GameObject(name);
+		if (parent != null) {
+			go.transform.parent = parent;
+		}
+		return go;
+	}
+
+	public static T Add<T>(string name, Transform parent = null) where T : Component {
+		return Obj(name, parent).AddComponent<T>();
+	}
+
+	// A body on a hinge joint turning about axis with its motor on, driven by a motor controller.
+	public static T Motor<T>(string name, Transform parent, Vector3 axis, float maxSpeed = 50) where T : SmoothMotorController {
+		GameObject go = Obj(name, parent);
+		go.AddComponent<Rigidbody>();
+		HingeJoint joint = go.AddComponent<HingeJoint>();
+		joint.axis = axis;
+		joint.useMotor = true;
+		T motor = go.AddComponent<T>();
+		motor.maxSpeed = maxSpeed;
+		return motor;
+	}
+
+	// Fills c's unset public control fields the way the inspector would.
+	public static T Fill<T>(T c) where T : Component {
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
+			object v = f.GetValue(c);
+			if (v == null || (v is UnityEngine.Object && !(UnityEngine.Object) v)) {
+				v = Make(f.FieldType, f.Name, c.transform);
+				if (v != null) {
+					f.SetValue(c, v);
+				}
+			}
+		}
+		return c;
+	}
+
+	static object Make(Type t, string name, Transform parent) {
+		if (t == typeof(GameObject)) {
+			return Obj(name, parent);
+		}
+		if (t == typeof(Transform)) {
+			return Obj(name, parent).transform;
+		}
+		if (t == typeof(tk2dUIScrollbar) || t == typeof(SnappingSlider) || t == typeof(SteppedSnappingSlider)) {
+			return Slider(name, parent, t);
+		}
+		if (t == typeof(tk2dUIItem) || typeof(tk2dUIBaseItemControl).IsAssignableFrom(t)) {
+			GameObject go = Obj(name, parent);
+			tk2dUIItem item = go.AddComponent<tk2dUIItem>();
+			if (t == typeof(tk2dUIItem)) {
+				return item;
+			}
+			tk2dUIBaseItemControl control = (tk2dUIBaseItemControl) go.AddComponent(t);
+			control.uiItem = item;
+			return control;
+		}
+		if (t == typeof(tk2dTextMesh) || typeof(tk2dBaseSprite).IsAssignableFrom(t)) {
+			GameObject go = Obj(name, parent);
+			go.AddComponent<MeshRenderer>();
+			return go.AddComponent(t);
+		}
+		if (t == typeof(tk2dUIScrollableArea)) {
+			return Fill(Add<tk2dUIScrollableArea>(name, parent));
+		}
+		if (t == typeof(AdjustableUIProgressBar)) {
+			AdjustableUIProgressBar bar = Add<AdjustableUIProgressBar>(name, parent);
+			bar.scalableBar = Obj("scalableBar", bar.transform).transform;
+			return bar;
+		}
+		return null;
+	}
+
+	// A scrollbar with its thumb and bar, and the snapping slider parts on the same object.
+	static Component Slider(string name, Transform parent, Type t) {
+		tk2dUIScrollbar bar = Add<tk2dUIScrollbar>(name, parent);
+		bar.thumbBtn = Add<tk2dUIItem>("thumbBtn", bar.transform);
+		bar.barUIItem = Add<tk2dUIItem>("barUIItem", bar.transform);
+		if (t == typeof(tk2dUIScrollbar)) {
+			return bar;
+		}
+		SnappingSlider slider = bar.gameObject.AddComponent<SnappingSlider>();
+		slider.scrollBar = bar;
+		if (t == typeof(SnappingSlider)) {
+			return slider;
+		}
+		SteppedSnappingSlider stepped = bar.gameObject.AddComponent<SteppedSnappingSlider>();
+		stepped.snappingSlider = slider;
+		return stepped;
+	}
+
+	public static T[] Many<T>(string name, Transform parent, int count) where T : Component {
+		T[] all = new T[count];
+		for (int i = 0; i < count; i++) {
+			all[i] = (T) Make(typeof(T), name + i, parent);
+		}
+		return all;
+	}
+
+	public static string[] States(string prefix, int count) {
+		string[] states = new string[count];
+		for (int i = 0; i < count; i++) {
+			states[i] = prefix + i;
+		}
+		return states;
+	}
+
+	// The parts every ride scene has, around the ride's controller and its two GUIs. groups gives
+	// the running-light group of each running light.
+	public static void RideCommon(BasicRideController ride, BasicCompactRideGUI compact, BasicPanelRideGUI panel, params int[] groups) {
+		Transform root = Obj("Ride scene").transform;
+		if (ride.GetComponent<AudioSource>() == null) {
+			ride.gameObject.AddComponent<AudioSource>();
+		}
+		Add<ScreenManager>("ScreenManager");
+		Add<SettingsController>("SettingsController");
+		Add<ParticleEmitter>("fog", root).emit = false;
+
+		CameraChange cams = Add<CameraChange>("CameraChange", root);
+		cams.cameras = new Camera[Cameras];
+		cams.landscapeCameras = new Camera[0];
+		for (int i = 0; i < Cameras; i++) {
+			cams.cameras[i] = Add<Camera>("camera" + i, cams.transform);
+			cams.cameras[i].fieldOfView = 60;
+			cams.cameras[i].gameObject.AddComponent<MobileBloomC>();
+		}
+		cams.cameras[0].gameObject.AddComponent<SwipeCamera>();
+
+		LightController lights = Add<LightController>("LightController", root);
+		lights.spots = new Light[4];
+		for (int i = 0; i < lights.spots.Length; i++) {
+			lights.spots[i] = Add<Light>("spot" + i, lights.transform);
+		}
+
+		LauflichtController running = Add<LauflichtController>("LauflichtController", root);
+		running.lauflichterGroupAssignments = groups;
+		running.lauflichter = new Lauflicht[groups.Length];
+		for (int i = 0; i < groups.Length; i++) {
+			GameObject go = Obj("lauflicht" + i, running.transform);
+			go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Self-Illumin/Diffuse"));
+			running.lauflichter[i] = go.AddComponent<Lauflicht>();
+		}
+
+		Add<DayNight>("DayNight", root).skyboxMat = new Material(Shader.Find("Skybox/Blend"));
+
+		PeopleController people = Add<PeopleController>("PeopleController", root);
+		people.peopleInRide = new Transform[4];
+		for (int i = 0; i < people.peopleInRide.Length; i++) {
+			people.peopleInRide[i] = Obj("rider" + i, ride.transform).transform;
+		}
+
+		Fill(compact);
+		compact.panelRideGUI = panel;
+		compact.cameraSlider.states = States("camera", Cameras);
+		compact.lightSlider.states = LightStates;
+		panel.compactGUI = compact;
+		panel.ordererCameraButtons = Many<tk2dUIToggleButtonX>("cameraButton", panel.transform, Cameras);
+		panel.ordererLightColorButtons = Many<tk2dUIToggleButtonX>("lightColorButton", panel.transform, 5);
+		Fill(panel);
+		panel.hornButton.gameObject.AddComponent<tk2dUIToggleButton>().uiItem = panel.hornButton;
+		Fill(panel.settingsTab.AddComponent<SettingsGUI>());
+
+		// Hints point at the compact bar's controls by their field names.
+		HintGUI hints = Add<HintGUI>("HintGUI", root);
+		hints.gameObject.AddComponent<tk2dTextMesh>();
+		List<GameObject> hinted = new List<GameObject>();
+		foreach (Transform t in compact.transform) {
+			hinted.Add(t.gameObject);
+		}
+		hints.hintObjects = hinted.ToArray();
+		hints.hintObjectIDs = hinted.ConvertAll(g => g.name).ToArray();
+
+		// The recorder replays the compact bar's controls.
+		foreach (Transform t in compact.transform) {
+			if (t.GetComponent<SnappingSlider>() != null) {
+				t.gameObject.AddComponent<RecordableSlider>();
+			} else if (t.GetComponent<tk2dUIItem>() != null) {
+				t.gameObject.AddComponent<RecordableClick>();
+			}
+		}
+		Add<UIRecorder>("UIRecorder", root);
+		RecordingCompactGUI recording = Fill(Add<RecordingCompactGUI>("RecordingCompactGUI", root));
+		recording.recordItemPrefab.gameObject.AddComponent<tk2dUIItem>();
+	}
+}

@@ -1,0 +1,22 @@
+// Stand-in for the Etcetera plugin's Android dialogs (EtceteraAndroid): logs the alert or review
+// prompt and remembers the last of each so the host and tests can see them.
+using UnityEngine;
+
+public class EtceteraAndroid
+{
+	// title, message, button of the last alert shown
+	public static string[] lastAlert;
+	public static string lastReviewTitle;
+
+	public static void showAlert(string title, string message, string positiveButton)
+	{
+		lastAlert = new string[] { title, message, positiveButton };
+		Debug.Log("Alert: " + title + " | " + message + " [" + positiveButton + "]");
+	}
+
+	public static void askForReview(int launchesUntilPrompt, int hoursUntilFirstPrompt, int hoursBetweenPrompts, string title, string message, bool stopPromptingOnceClicked)
+	{
+		lastReviewTitle = title;
+		Debug.Log("Review prompt (after " + launchesUntilPrompt + " launches): " + title + " | " + message);
+	}
+}
