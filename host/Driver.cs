@@ -74,13 +74,10 @@ public static class Driver {
 			if (text != null && !string.IsNullOrEmpty(text.text)) {
 				line.Append(" text=\"" + text.text.Replace("\n", " ") + "\"");
 			}
+			tk2dUIToggleButtonX toggleX = g.GetComponent<tk2dUIToggleButtonX>();
 			tk2dUIToggleButton toggle = g.GetComponent<tk2dUIToggleButton>();
-			if (toggle != null) {
-				line.Append(toggle.IsOn ? " on" : " off");
-			}
-			tk2dUIToggleControl control = g.GetComponent<tk2dUIToggleControl>();
-			if (control != null) {
-				line.Append(control.IsOn ? " on" : " off");
+			if (toggleX != null || toggle != null) {
+				line.Append((toggleX != null ? toggleX.IsOn : toggle.IsOn) ? " on" : " off");
 			}
 			SteppedSnappingSlider stepped = g.GetComponent<SteppedSnappingSlider>();
 			if (stepped != null && stepped.states != null) {

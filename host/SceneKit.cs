@@ -156,6 +156,7 @@ public static class SceneKit {
 			GameObject go = Obj("lauflicht" + i, running.transform);
 			go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Self-Illumin/Diffuse"));
 			running.lauflichter[i] = go.AddComponent<Lauflicht>();
+			running.lauflichter[i].frames = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
 		}
 
 		Add<DayNight>("DayNight", root).skyboxMat = new Material(Shader.Find("Skybox/Blend"));
@@ -198,5 +199,6 @@ public static class SceneKit {
 		Add<UIRecorder>("UIRecorder", root);
 		RecordingCompactGUI recording = Fill(Add<RecordingCompactGUI>("RecordingCompactGUI", root));
 		recording.recordItemPrefab.gameObject.AddComponent<tk2dUIItem>();
+		recording.recordItemsHolder.gameObject.AddComponent<HorizontalLayout>();
 	}
 }
