@@ -58,8 +58,8 @@ namespace UnityEngine {
 			try {
 				object r = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
 				if (r is IEnumerator e) Engine.StartRoutine(b, e, null); // e.g. IEnumerator Start
-			} catch (TargetInvocationException e) {
-				Debug.LogException(e.InnerException);
+			} catch (Exception e) {
+				Debug.LogException(e is TargetInvocationException t ? t.InnerException : e);
 			}
 			return true;
 		}

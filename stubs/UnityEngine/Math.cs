@@ -100,29 +100,28 @@ namespace UnityEngine {
 		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 		public Vector3 eulerAngles {
 			get {
-				Quaternion q = Normalized(this);
-				float sx = 2 * (q.w * q.x - q.y * q.z), ex, ey, ez;
-				if (Math.Abs(sx) > 0.99999f) {
-					ex = Math.Sign(sx) * 90f;
-					ey = Mathf.Atan2(-2 * (q.x * q.z - q.w * q.y), 1 - 2 * (q.y * q.y + q.z * q.z)) * Mathf.Rad2Deg;
-					ez = 0;
+				Quaternion n = Normalized(this);
+				double x = n.x, y = n.y, z = n.z, w = n.w, sx = 2 * (w * x - y * z), ex, ey, ez = 0;
+				if (Math.Abs(sx) > 0.9999999) {
+					ex = Math.Sign(sx) * Math.PI / 2;
+					ey = Math.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z));
 				} else {
-					ex = Mathf.Asin(sx) * Mathf.Rad2Deg;
-					ey = Mathf.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y)) * Mathf.Rad2Deg;
-					ez = Mathf.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z)) * Mathf.Rad2Deg;
+					ex = Math.Asin(sx);
+					ey = Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+					ez = Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
 				}
 				return new Vector3(Deg360(ex), Deg360(ey), Deg360(ez));
 			}
 			set => this = Euler(value);
 		}
-		static float Deg360(float a) { a = Mathf.Repeat(a, 360f); return a >= 359.9999f ? 0 : a; }
+		static float Deg360(double r) { float a = Mathf.Repeat((float)(r * 180 / Math.PI), 360f); return a >= 359.9999f ? 0 : a; }
 		static Quaternion Normalized(Quaternion q) {
 			float m = Mathf.Sqrt(Dot(q, q));
 			return m < 1e-10f ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 		}
 		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		public static Quaternion Inverse(Quaternion q) { float n = Dot(q, q); return n < 1e-10f ? identity : new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n); }
-		public static float Angle(Quaternion a, Quaternion b) => Mathf.Acos(Mathf.Min(Math.Abs(Dot(a, b)), 1f)) * 2f * Mathf.Rad2Deg;
+		public static float Angle(Quaternion a, Quaternion b) { float d = Math.Abs(Dot(a, b)); return d > 0.999999f ? 0 : Mathf.Acos(d) * 2f * Mathf.Rad2Deg; }
 		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up) {
 			Vector3 f = forward.normalized;
