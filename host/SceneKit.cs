@@ -38,6 +38,38 @@ public static class SceneKit {
 		return motor;
 	}
 
+	// An audio source with a one-second clip, for parts that time their sound by its length.
+	public static AudioSource Sound(GameObject go) {
+		AudioSource a = go.AddComponent<AudioSource>();
+		a.clip = AudioClip.Create(go.name, 44100, 1, 44100, false);
+		return a;
+	}
+
+	// Restraint handles turning about x, standing open as the scene starts.
+	public static MovingRestraintController Restraint(string name, Transform parent, int handles = 4) {
+		MovingRestraintController r = Add<MovingRestraintController>(name, parent);
+		Sound(r.gameObject);
+		r.handleTransforms = new Transform[handles];
+		for (int i = 0; i < handles; i++) {
+			r.handleTransforms[i] = Obj("handle" + i, r.transform).transform;
+			r.handleTransforms[i].localRotation = Quaternion.Euler(89, 0, 0);
+		}
+		return r;
+	}
+
+	// Restraint bars tweened open by 60 degrees about y.
+	public static ComplexMovingRestraintController ComplexRestraint(string name, Transform parent, int bars = 4) {
+		ComplexMovingRestraintController r = Add<ComplexMovingRestraintController>(name, parent);
+		Sound(r.gameObject);
+		r.transforms = new Transform[bars];
+		r.openedLocalEulers = new float[bars];
+		for (int i = 0; i < bars; i++) {
+			r.transforms[i] = Obj("bar" + i, r.transform).transform;
+			r.openedLocalEulers[i] = 60;
+		}
+		return r;
+	}
+
 	// Fills c's unset public control fields the way the inspector would.
 	public static T Fill<T>(T c) where T : Component {
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
@@ -129,9 +161,13 @@ public static class SceneKit {
 		if (ride.GetComponent<AudioSource>() == null) {
 			ride.gameObject.AddComponent<AudioSource>();
 		}
-		Add<ScreenManager>("ScreenManager");
+		// ScreenManager makes its one lasting instance when first asked, keeping the start size across scenes.
 		Add<SettingsController>("SettingsController");
-		Add<ParticleEmitter>("fog", root).emit = false;
+		Add<QualityManager>("QualityManager");
+		Add<SetPhysicsForThisScene>("SetPhysicsForThisScene");
+		Obj("enviorment", root).tag = "enviorment";
+		ride.fogEmitter = Add<ParticleEmitter>("fog", root);
+		ride.fogEmitter.emit = false;
 
 		CameraChange cams = Add<CameraChange>("CameraChange", root);
 		cams.cameras = new Camera[Cameras];
@@ -176,7 +212,33 @@ public static class SceneKit {
 		panel.ordererLightColorButtons = Many<tk2dUIToggleButtonX>("lightColorButton", panel.transform, 5);
 		Fill(panel);
 		panel.hornButton.gameObject.AddComponent<tk2dUIToggleButton>().uiItem = panel.hornButton;
-		Fill(panel.settingsTab.AddComponent<SettingsGUI>());
+		// The settings tab scrolls a column of its controls; the compact bar is a row of its controls.
+		GameObject settings = Obj("settingsContent", panel.settingsTab.transform);
+		Fill(settings.AddComponent<SettingsGUI>());
+		VerticalLayout column = settings.AddComponent<VerticalLayout>();
+		column.marginBetweenElements = 10;
+		foreach (Transform t in settings.transform) {
+			if (t.GetComponent<tk2dUIScrollbar>() != null) {
+				t.gameObject.AddComponent<tk2dSlicedSprite>().dimensions = new Vector2(200, 30);
+				t.gameObject.AddComponent<LayoutableSlicedSprite>();
+			} else {
+				t.gameObject.AddComponent<BoxCollider>().size = new Vector3(200, 40, 1);
+				t.gameObject.AddComponent<LayoutableButton>();
+			}
+		}
+		panel.settingsTab.AddComponent<tk2dUIScrollableArea>().contentContainer = settings;
+		panel.settingsTab.AddComponent<SetVisibleAreaOfScrolling>().verticalLayout = column;
+		compact.gameObject.AddComponent<HorizontalLayout>().marginBetweenElements = 10;
+		foreach (Transform t in compact.transform) {
+			SnappingSlider slider = t.GetComponent<SnappingSlider>();
+			if (slider != null) {
+				slider.scrollBar.thumbBtn.gameObject.AddComponent<BoxCollider>().size = new Vector3(60, 60, 1);
+				t.gameObject.AddComponent<LayoutableSnappingSlider>();
+			} else if (t.GetComponent<tk2dUIItem>() != null) {
+				t.gameObject.AddComponent<BoxCollider>().size = new Vector3(60, 60, 1);
+				t.gameObject.AddComponent<LayoutableButton>();
+			}
+		}
 
 		// Hints point at the compact bar's controls by their field names.
 		HintGUI hints = Add<HintGUI>("HintGUI", root);
@@ -198,7 +260,19 @@ public static class SceneKit {
 		}
 		Add<UIRecorder>("UIRecorder", root);
 		RecordingCompactGUI recording = Fill(Add<RecordingCompactGUI>("RecordingCompactGUI", root));
-		recording.recordItemPrefab.gameObject.AddComponent<tk2dUIItem>();
+		// The popover holds the record button and the scrolling list; a list item is a button with its name.
+		recording.recordNowButton.transform.parent = recording.recordingPopover.transform;
+		recording.recordsScrollArea.transform.parent = recording.recordingPopover.transform;
+		recording.recordItemsHolder.parent = recording.recordsScrollArea.contentContainer.transform;
 		recording.recordItemsHolder.gameObject.AddComponent<HorizontalLayout>();
+		GameObject item = UnityPlayer.Prefab(recording.recordItemPrefab).gameObject;
+		item.AddComponent<tk2dUIItem>();
+		item.AddComponent<BoxCollider>().size = new Vector3(50, 50, 1);
+		item.AddComponent<LayoutableButton>();
+		Make(typeof(tk2dTextMesh), "text", item.transform);
+		// The GUI roots scale to the screen.
+		foreach (Component gui in new Component[] { compact, panel, hints, recording }) {
+			gui.gameObject.AddComponent<ScaleGuiToScreenSize>();
+		}
 	}
 }

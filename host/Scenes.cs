@@ -47,6 +47,12 @@ public static class Scenes {
 
 	static void MainMenu() {
 		SceneKit.Add<ScreenManager>("ScreenManager");
+		// The ride models are seen through an orthographic camera above the menu's bottom bar.
+		Camera modelCam = SceneKit.Add<Camera>("modelCamera");
+		modelCam.gameObject.AddComponent<Camera3DScaling>();
+		CameraViewport view = modelCam.gameObject.AddComponent<CameraViewport>();
+		view.viewPortY = 0.25f;
+		view.viewPortH = 0.75f;
 		RideOverViewController menu = SceneKit.Fill(SceneKit.Add<RideOverViewController>("RideOverViewController"));
 		menu.rideInfos = new List<RideInfo>();
 		string[] skus = typeof(FRSShopBackend).GetFields(BindingFlags.NonPublic | BindingFlags.Static)
@@ -75,10 +81,10 @@ public static class Scenes {
 		SpringerMenuDemo springer = byName["Springer"].gameObject.AddComponent<SpringerMenuDemo>();
 		springer.motor = SceneKit.Motor<ParkableMotorController>("dreher", byName["Springer"], Vector3.up);
 		springer.hub = SceneKit.Add<AdjustableHubController>("hub", byName["Springer"]);
-		springer.hub.gameObject.AddComponent<AudioSource>();
+		SceneKit.Sound(springer.hub.gameObject);
 		springer.hub.rotationUp = 30;
 		VerticalGondelShot shot = SceneKit.Add<VerticalGondelShot>("gondel", byName["OuterSpace"]);
-		shot.gameObject.AddComponent<AudioSource>();
+		SceneKit.Sound(shot.gameObject);
 		shot.target = shot.transform;
 		shot.maxHeight = 10;
 		shot.maxSpeed = 5;

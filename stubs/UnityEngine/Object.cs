@@ -49,7 +49,9 @@ namespace UnityEngine {
 					if (type.IsInstanceOfType(g)) list.Add(g);
 					foreach (Component c in g.comps) if (type.IsInstanceOfType(c)) list.Add(c);
 				}
-			return list.ToArray();
+			var all = (Object[])Array.CreateInstance(type, list.Count); // typed, so `as T[]` works as in Unity
+			list.CopyTo(all);
+			return all;
 		}
 		public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
 	}

@@ -1,5 +1,8 @@
-// Stand-in for Unity's physics components: fields kept; hinge joints turn by their motor and keep their limits.
+// Stand-in for Unity's physics components: fields kept; hinge joints turn by their motor and keep their limits;
+// box colliders report the contacts of rigidbodies.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine {
 	[Flags]
@@ -47,12 +50,12 @@ namespace UnityEngine {
 			Vector3 a = axis.normalized;
 			return Mathf.DeltaAngle(0, 2 * Mathf.Atan2(q.x * a.x + q.y * a.y + q.z * a.z, q.w) * Mathf.Rad2Deg);
 		}
-		// One fixed step: motor turns the body about the axis (in its parent's space), limits clamp the angle
+		// One fixed step: motor turns the body about the axis (in its parent's space), limits clamp the angle; a fixed joint holds it
 		internal void Step(float dt) {
 			if (!started) { start = transform.localRotation; started = true; }
 			Rigidbody body = rigidbody;
 			float a = Twist(), from = a;
-			if (body && (body.isKinematic || (body.constraints & RigidbodyConstraints.FreezeRotation) != 0)) { speed = 0; return; }
+			if (body && (body.isKinematic || (body.constraints & RigidbodyConstraints.FreezeRotation) != 0) || GetComponent<FixedJoint>()) { speed = 0; return; }
 			if (useMotor) a += motor.targetVelocity * dt;
 			if (useLimits) a = Mathf.Clamp(a, Mathf.Min(limits.min, limits.max), Mathf.Max(limits.min, limits.max));
 			if (useMotor || useLimits) transform.localRotation = start * Quaternion.AngleAxis(a, axis);
@@ -72,5 +75,32 @@ namespace UnityEngine {
 	public class Collision {
 		public Collider collider;
 		public GameObject gameObject => collider ? collider.gameObject : null;
+	}
+
+	// Contacts, plain: after each fixed step a box with a Rigidbody that newly overlaps another box sends
+	// OnCollisionEnter to both objects. Boxes are axis-aligned (rotation ignored) and scaled.
+	internal static class Contacts {
+		static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
+
+		internal static void Step() {
+			BoxCollider[] boxes = Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.GetComponents<BoxCollider>()).Where(c => c.enabled).ToArray();
+			var now = new HashSet<(BoxCollider, BoxCollider)>();
+			foreach (BoxCollider a in boxes.Where(c => c.rigidbody))
+				foreach (BoxCollider b in boxes)
+					if (a != b && !now.Contains((b, a)) && Overlap(a, b)) {
+						now.Add((a, b));
+						if (!touching.Contains((a, b)) && !touching.Contains((b, a))) { Hit(a, b); Hit(b, a); }
+					}
+			touching = now;
+		}
+		static bool Overlap(BoxCollider a, BoxCollider b) {
+			Vector3 d = a.transform.TransformPoint(a.center) - b.transform.TransformPoint(b.center);
+			Vector3 r = (Vector3.Scale(a.size, a.transform.lossyScale) + Vector3.Scale(b.size, b.transform.lossyScale)) * 0.5f;
+			return Mathf.Abs(d.x) < Mathf.Abs(r.x) && Mathf.Abs(d.y) < Mathf.Abs(r.y) && Mathf.Abs(d.z) < Mathf.Abs(r.z);
+		}
+		static void Hit(Collider c, Collider other) {
+			foreach (MonoBehaviour b in c.gameObject.GetComponents<MonoBehaviour>())
+				if (Object.Alive(b) && b.onEnabled) Messages.Send(b, "OnCollisionEnter", new Collision { collider = other });
+		}
 	}
 }

@@ -8,10 +8,10 @@ using System.Linq;
 namespace UnityEngine {
 	public static class Time {
 		internal static double t, rt;
-		internal static float dt = UnityPlayer.FrameTime;
+		internal static float dt = UnityPlayer.DefaultFrameTime;
 		public static float time => (float)t;
 		public static float deltaTime => dt;
-		public static float fixedDeltaTime { get; set; } = UnityPlayer.FrameTime;
+		public static float fixedDeltaTime { get; set; } = UnityPlayer.DefaultFrameTime;
 		public static float timeScale { get; set; } = 1;
 		public static float realtimeSinceStartup => (float)rt;
 		public static int frameCount { get; internal set; }

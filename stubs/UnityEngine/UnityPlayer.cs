@@ -7,7 +7,8 @@ using System.Linq;
 using UnityEngine;
 
 public static class UnityPlayer {
-	public const float FrameTime = 0.02f;   // one frame = one fixed step
+	public const float DefaultFrameTime = 0.02f;   // one frame = one fixed step
+	public static float FrameTime = DefaultFrameTime;   // a test may make frames slower, as on a slow device
 	static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 	static string dataPath;
 	static double fixedTime;
@@ -38,7 +39,7 @@ public static class UnityPlayer {
 		scenes.Clear();
 		Time.t = Time.rt = fixedTime = 0;
 		Time.frameCount = 0;
-		Time.dt = Time.fixedDeltaTime = FrameTime;
+		Time.dt = Time.fixedDeltaTime = FrameTime = DefaultFrameTime;
 		Time.timeScale = 1;
 		Input.Clear();
 		Screen.SetResolution(1024, 768, true);
@@ -96,6 +97,7 @@ public static class UnityPlayer {
 				foreach (GameObject g in Engine.objects.ToArray())
 					if (!g.destroyed && g.activeInHierarchy)
 						foreach (HingeJoint j in g.GetComponents<HingeJoint>()) j.Step(Time.fixedDeltaTime);
+				Contacts.Step();
 				Engine.inFixed = false;
 				Engine.RunRoutines(true);
 			}

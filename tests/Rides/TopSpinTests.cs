@@ -1,0 +1,59 @@
+// Job: operate the top spin with its compact bar and its panel, and count its loops.
+using UnityEngine;
+using Xunit;
+
+public class TopSpinTests : SceneTest {
+	static string Hint() => Driver.Find("HintGUI").GetComponent<tk2dTextMesh>().text;
+
+	[Fact]
+	public void BrakeLoopsTemporaryStopFountainsAndPark() {
+		Load("TopSpin");
+		TopSpinRideController ride = Get<TopSpinRideController>();
+		Transform gondel = ride.gondelController.transform;
+		Driver.Click("TopSpinCompactGUI/gondelBrakeToggle");
+		Assert.Equal("Please close restraints first, before deactivating brake.", Hint());
+		Assert.True(ride.isGondelBreakActivated());
+		Assert.True(Driver.Find("TopSpinCompactGUI/gondelBrakeToggle").GetComponent<tk2dUIToggleButtonX>().IsOn);
+
+		Driver.Click("TopSpinCompactGUI/restraintToggle");
+		UnityPlayer.Run(4);
+		Assert.True(ride.restraintController.isClosed());
+		Driver.Click("TopSpinCompactGUI/gondelBrakeToggle");
+		Assert.False(ride.isGondelBreakActivated());
+		Driver.Slide("TopSpinCompactGUI/hauptMotorSlider", 1);
+		UnityPlayer.Run(10);
+		Assert.Equal(50, ride.armController.getSpeed());
+		TopSpinStatus status = Get<TopSpinStatus>();
+		Assert.True(status.loops >= 2);
+
+		Driver.Click("TopSpinCompactGUI/restraintToggle");
+		Assert.Equal("Please park ride first and activate brake.", Hint());
+		Assert.True(ride.restraintController.isClosed());
+
+		Driver.Press("TopSpinCompactGUI/tempStopButton");
+		UnityPlayer.Run(0.5f);
+		Assert.Equal(0, ride.armController.getSpeed());
+		Driver.Release("TopSpinCompactGUI/tempStopButton");
+		UnityPlayer.Run(1.5f);
+		Assert.Equal(50, ride.armController.getSpeed());
+
+		Driver.Click("panelGuiButton");
+		Assert.Equal("This session: " + status.loops, Driver.Find("loopingSession").GetComponent<tk2dTextMesh>().text);
+		Driver.Press("TopSpinPanelGUI/fontainButton");
+		Assert.True(ride.waterFountains[1].emit);
+		Driver.Release("TopSpinPanelGUI/fontainButton");
+		Assert.False(ride.waterFountains[1].emit);
+
+		Driver.Click("TopSpinPanelGUI/gondelBrakeToggle");
+		Driver.Click("TopSpinPanelGUI/parkButton");
+		UnityPlayer.Run(30);
+		Assert.True(ride.isParked());
+		Assert.InRange(Mathf.DeltaAngle(0, ride.armController.transform.localEulerAngles.z), -0.7f, 0.07f);
+		Quaternion held = gondel.localRotation;
+		UnityPlayer.Run(1);
+		Assert.Equal(held, gondel.localRotation);
+		Driver.Click("TopSpinPanelGUI/restraintToggle");
+		UnityPlayer.Run(4);
+		Assert.True(ride.isInInitialState() && ride.restraintController.isOpened());
+	}
+}
