@@ -48,21 +48,25 @@ public class TechnoTests : SceneTest {
 		Assert.Equal(50, Mathf.DeltaAngle(angle, dreher.localEulerAngles.y), 0);
 		Assert.InRange(ride.gondelHubControllers[0].getCurrentValueAsFactor(), 0.5f, 1);
 
-		// Through the panel: everything to zero, the gondola lifts back down, then the main lift.
+		// Through the panel: everything to zero, the gondola lifts come back down.
 		Driver.Click("panelGuiButton");
 		Driver.Slide("TechnoPanelGUI/dreherMotorSlider", 0);
 		Driver.Slide("TechnoPanelGUI/gondelnMotorSlider", 0);
 		Driver.Slide("TechnoPanelGUI/gondelHubMotorSlider", 0);
 		UnityPlayer.Run(4);
 		Assert.True(ride.gondelHubsAreParked());
-		Driver.Click("TechnoPanelGUI/mainHubToggle");
-		UnityPlayer.Run(3);
-		Assert.Equal(0, hub.position.y, 1);
-		Assert.True(ride.isParked());
+		Assert.Equal(0, ride.dreherMotorController.getSpeed());
 		angle = dreher.localEulerAngles.y;
 		UnityPlayer.Run(1);
 		Assert.Equal(angle, dreher.localEulerAngles.y);
 		Driver.Click("TechnoPanelGUI/closeButton");
+
+		Assert.True(On("mainHubToggle"));
+		Driver.Click("mainHubToggle");
+		Assert.False(On("mainHubToggle"));
+		UnityPlayer.Run(3);
+		Assert.Equal(0, hub.position.y, 1);
+		Assert.True(ride.isParked());
 
 		Driver.Click("restraintToggle");
 		UnityPlayer.Run(4);

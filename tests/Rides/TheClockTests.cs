@@ -51,11 +51,12 @@ public class TheClockTests : SceneTest {
 		swing = arm.localEulerAngles.z;
 		UnityPlayer.Run(1);
 		Assert.Equal(swing, arm.localEulerAngles.z);
-		Driver.Click("TheClockPanelGUI/loweringToggle");
+		Driver.Click("TheClockPanelGUI/closeButton");
+		Driver.Click("loweringToggle");
+		Assert.False(On("loweringToggle"));
 		UnityPlayer.Run(3.5f);
 		Assert.True(ride.isLoweringSafeUp());
 		Assert.Equal(0, plate.localPosition.y, 3);
-		Driver.Click("TheClockPanelGUI/closeButton");
 
 		Driver.Click("restraintToggle");
 		UnityPlayer.Run(4);

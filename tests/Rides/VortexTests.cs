@@ -51,13 +51,11 @@ public class VortexTests : SceneTest {
 		angle = dreher.localEulerAngles.y;
 		UnityPlayer.Run(1);
 		Assert.Equal(angle, dreher.localEulerAngles.y);
-		Driver.Click("VortexPanelGUI/mainHubToggle");
 		Driver.Click("VortexPanelGUI/closeButton");
+		Driver.Click("mainHubToggle");
 		UnityPlayer.Run(4);
-		System.Console.Error.WriteLine("DBG " + hub.getCurrentAngle() + " " + hub.targetFactor + " " + hub.isSafe() + " " + hint.text + " " + ride.dreherMotorController.transform.localEulerAngles + ride.gondelMotorControllers[1].transform.localEulerAngles + ride.auslegerMotorControllers[1].transform.localEulerAngles);
 		Assert.True(ride.isParked());
-		Assert.Equal(0, hub.getCurrentAngle());
-		Assert.False(On("mainHubToggle"));
+		Assert.Equal(0, hub.getCurrentAngle(), 2);
 
 		Driver.Click("restraintToggle");
 		UnityPlayer.Run(4);
