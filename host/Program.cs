@@ -30,12 +30,13 @@ public static class Program {
 					case "back": Driver.Back(); break;
 					case "wait": UnityPlayer.Run(float.Parse(w[1], CultureInfo.InvariantCulture)); break;
 					case "show": Console.WriteLine(Driver.Show()); break;
-					case "quit": return;
+					case "quit": Application.Quit(); break;
 					default: Console.WriteLine(Help); break;
 				}
 			} catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException) {
 				Console.WriteLine(e.Message);
 			}
 		}
+		UnityPlayer.Pause();
 	}
 }

@@ -270,8 +270,9 @@ public static class SceneKit {
 		item.AddComponent<BoxCollider>().size = new Vector3(50, 50, 1);
 		item.AddComponent<LayoutableButton>();
 		Make(typeof(tk2dTextMesh), "text", item.transform);
-		// The GUI roots scale to the screen.
+		// The GUI roots sit apart from the ride, before the GUI camera, and scale to the screen.
 		foreach (Component gui in new Component[] { compact, panel, hints, recording }) {
+			gui.transform.position = new Vector3(0, 0, -100);
 			gui.gameObject.AddComponent<ScaleGuiToScreenSize>();
 		}
 	}

@@ -46,7 +46,6 @@ public static class Scenes {
 	}
 
 	static void MainMenu() {
-		SceneKit.Add<ScreenManager>("ScreenManager");
 		// The ride models are seen through an orthographic camera above the menu's bottom bar.
 		Camera modelCam = SceneKit.Add<Camera>("modelCamera");
 		modelCam.gameObject.AddComponent<Camera3DScaling>();

@@ -1,12 +1,11 @@
 // Stand-in for the Etcetera plugin's Android dialogs (EtceteraAndroid): logs the alert or review
-// prompt and remembers the last of each so the host and tests can see them.
+// prompt and remembers the last alert so the host and tests can see it.
 using UnityEngine;
 
 public class EtceteraAndroid
 {
 	// title, message, button of the last alert shown
 	public static string[] lastAlert;
-	public static string lastReviewTitle;
 
 	public static void showAlert(string title, string message, string positiveButton)
 	{
@@ -16,7 +15,6 @@ public class EtceteraAndroid
 
 	public static void askForReview(int launchesUntilPrompt, int hoursUntilFirstPrompt, int hoursBetweenPrompts, string title, string message, bool stopPromptingOnceClicked)
 	{
-		lastReviewTitle = title;
 		Debug.Log("Review prompt (after " + launchesUntilPrompt + " launches): " + title + " | " + message);
 	}
 }

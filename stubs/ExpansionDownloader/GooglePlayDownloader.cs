@@ -1,17 +1,14 @@
 // Stand-in for the Google Play expansion file downloader plugin (GooglePlayDownloader). The
-// expansion folder is a setting (default "obb" under persistentDataPath); FetchOBB stands in for
-// the store's download by placing the main OBB file there.
+// expansion folder is "obb" under persistentDataPath; FetchOBB stands in for the store's download
+// by placing the main OBB file there.
 using System.IO;
 using UnityEngine;
 
 public class GooglePlayDownloader
 {
-	// null: the default folder
-	public static string expansionFolder;
-
 	public static string GetExpansionFilePath()
 	{
-		return expansionFolder ?? Path.Combine(Application.persistentDataPath, "obb");
+		return Path.Combine(Application.persistentDataPath, "obb");
 	}
 
 	public static string GetMainOBBPath(string expansionFilePath) { return find(expansionFilePath, "main.*.obb"); }

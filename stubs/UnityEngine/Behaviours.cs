@@ -1,4 +1,4 @@
-// Stand-in for Unity's MonoBehaviour, coroutines, Invoke and message calls by name.
+// Stand-in for Unity's MonoBehaviour, coroutines and message calls by name.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,11 +17,8 @@ namespace UnityEngine {
 			return Engine.StartRoutine(this, (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null), methodName);
 		}
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in Engine.routines) if (c.owner == this && c.method == methodName) c.done = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in Engine.routines) if (c.routine == routine) c.done = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopAllCoroutines() => Engine.StopRoutines(this);
 
-		public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Call { owner = this, method = methodName, at = Time.t + time });
 		public static void print(object message) => Debug.Log(message);
 	}
 

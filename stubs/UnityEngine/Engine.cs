@@ -7,12 +7,10 @@ using System.Reflection;
 
 namespace UnityEngine {
 	internal static class Engine {
-		internal class Call { public MonoBehaviour owner; public string method; public double at; }
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<(Object obj, double at)> doomed = new List<(Object, double)>();
 		internal static readonly List<Coroutine> routines = new List<Coroutine>();
-		internal static readonly List<Call> invokes = new List<Call>();
 		internal static int hold, fixedCount;
 		internal static bool inFixed;
 
@@ -74,13 +72,6 @@ namespace UnityEngine {
 			}
 			routines.RemoveAll(c => c.done);
 		}
-		internal static void RunInvokes() {
-			foreach (Call c in invokes.ToArray()) {
-				if (!invokes.Contains(c) || c.at > Time.t + 1e-6) continue;
-				invokes.Remove(c);
-				if (Object.Alive(c.owner)) Messages.Send(c.owner, c.method);
-			}
-		}
 		// Sends a per-frame message to every enabled behaviour, starting those not yet started
 		internal static void Broadcast(string message) {
 			int n = behaviours.Count;
@@ -115,7 +106,6 @@ namespace UnityEngine {
 				if (b.onEnabled) { b.onEnabled = false; Messages.Send(b, "OnDisable"); }
 				if (b.awoken) Messages.Send(b, "OnDestroy");
 				StopRoutines(b);
-				invokes.RemoveAll(x => x.owner == b);
 			}
 			c.destroyed = true;
 		}
@@ -138,20 +128,19 @@ namespace UnityEngine {
 		}
 		internal static void Clear() {
 			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.comps) c.destroyed = true; }
-			objects.Clear(); behaviours.Clear(); doomed.Clear(); routines.Clear(); invokes.Clear();
+			objects.Clear(); behaviours.Clear(); doomed.Clear(); routines.Clear();
 			hold = fixedCount = 0;
 			inFixed = false;
 		}
 
 		// Instantiate: deep copy of the hierarchy, references into it remapped to the copy
-		internal static Object Clone(Object original, Vector3? pos, Quaternion rot) {
+		internal static Object Clone(Object original) {
 			if (!Object.Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.go;
 			if (src == null) throw new NotSupportedException("Instantiate of " + original.GetType().Name);
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = CopyTree(src, null, map);
 			copy.name = src.name + "(Clone)";
-			if (pos != null) { copy.transform.position = pos.Value; copy.transform.rotation = rot; }
 			foreach (var kv in map)
 				if (kv.Key is Component c && !(c is Transform)) CopyFields(c, kv.Value, map);
 			RefreshTree(copy.transform);

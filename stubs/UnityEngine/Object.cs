@@ -29,19 +29,15 @@ namespace UnityEngine {
 		}
 		public static bool operator !=(Object a, Object b) => !(a == b);
 
-		public static Object Instantiate(Object original) => Engine.Clone(original, null, default);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, default);
+		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original);
 		public static void Destroy(Object obj) => Destroy(obj, 0f);
 		public static void Destroy(Object obj, float t) { if (Alive(obj)) Engine.doomed.Add((obj, Time.t + t)); }
 		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => Engine.DestroyNow(obj);
 		public static void DontDestroyOnLoad(Object target) {
 			GameObject g = target as GameObject ?? (target as Component)?.go;
 			if (Alive(g)) g.transform.root.go.keep = true;
 		}
 		public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 		public static Object[] FindObjectsOfType(Type type) {
 			var list = new List<Object>();
 			foreach (GameObject g in Engine.objects)
@@ -69,12 +65,10 @@ namespace UnityEngine {
 			foreach (Type t in components) AddComponent(t);
 		}
 		public Transform transform => (Transform)comps[0];
-		public GameObject gameObject => this;
 		public bool activeSelf => self;
 		public bool activeInHierarchy {
 			get { for (Transform t = transform; (object)t != null; t = t.parentT) if (!t.go.self || t.go.asset) return false; return true; }
 		}
-		public bool active { get => activeInHierarchy; set => SetActive(value); }
 		public void SetActive(bool value) {
 			if (self == value) return;
 			self = value;
@@ -84,8 +78,7 @@ namespace UnityEngine {
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type type) {
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (req != null && GetComponent(req) == null) AddComponent(req);
+				if (r.m_Type0 != null && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.go = this;
 			comps.Add(c);
@@ -94,11 +87,8 @@ namespace UnityEngine {
 		}
 		public T GetComponent<T>() { foreach (Component c in comps) if (c is T t) return t; return default; }
 		public Component GetComponent(Type type) { foreach (Component c in comps) if (type.IsInstanceOfType(c)) return c; return null; }
-		public Component GetComponent(string type) { foreach (Component c in comps) if (c.GetType().Name == type) return c; return null; }
 		public T[] GetComponents<T>() => comps.OfType<T>().ToArray();
-		public Component[] GetComponents(Type type) => comps.Where(type.IsInstanceOfType).ToArray();
 		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
-		public Component GetComponentInChildren(Type type) => GetComponentsInChildren<Component>().FirstOrDefault(type.IsInstanceOfType);
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) {
 			var list = new List<T>();
@@ -111,9 +101,7 @@ namespace UnityEngine {
 			foreach (Transform c in t.children.ToArray()) Collect(c, inactive, list);
 		}
 
-		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value, SendMessageOptions options) {
 			bool any = false;
 			foreach (MonoBehaviour b in comps.OfType<MonoBehaviour>().ToArray())
@@ -144,27 +132,15 @@ namespace UnityEngine {
 		public Camera camera => GetComponent<Camera>();
 		public Collider collider => GetComponent<Collider>();
 		public Animation animation => GetComponent<Animation>();
-		public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();
 	}
 
 	public class Component : Object {
 		internal GameObject go;
 		public GameObject gameObject => go;
 		public Transform transform => go.transform;
-		public string tag { get => go.tag; set => go.tag = value; }
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
-		public Component GetComponent(string type) => go.GetComponent(type);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public Component[] GetComponents(Type type) => go.GetComponents(type);
 		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-		public Component GetComponentInChildren(Type type) => go.GetComponentInChildren(type);
-		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>(false);
-		public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
-		public void SendMessage(string methodName) => go.SendMessage(methodName);
 		public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
-		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
 
 		public AudioSource audio => go.audio;
 		public Rigidbody rigidbody => go.rigidbody;
@@ -174,7 +150,6 @@ namespace UnityEngine {
 		public Camera camera => go.camera;
 		public Collider collider => go.collider;
 		public Animation animation => go.animation;
-		public ParticleEmitter particleEmitter => go.particleEmitter;
 	}
 
 	public class Behaviour : Component {
@@ -187,10 +162,8 @@ namespace UnityEngine {
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute {
-		public Type m_Type0, m_Type1, m_Type2;
+		public Type m_Type0;
 		public RequireComponent(Type t) { m_Type0 = t; }
-		public RequireComponent(Type t, Type t2) { m_Type0 = t; m_Type1 = t2; }
-		public RequireComponent(Type t, Type t2, Type t3) { m_Type0 = t; m_Type1 = t2; m_Type2 = t3; }
 	}
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

@@ -12,25 +12,24 @@ namespace UnityEngine {
 	}
 
 	public class Rigidbody : Component {
-		public Vector3 velocity, angularVelocity;
-		public float drag, maxAngularVelocity = 7;
-		public bool isKinematic, useGravity = true;
+		public bool isKinematic;
 		public RigidbodyConstraints constraints;
 		public bool freezeRotation {
 			get => (constraints & RigidbodyConstraints.FreezeRotation) == RigidbodyConstraints.FreezeRotation;
 			set { if (value) constraints |= RigidbodyConstraints.FreezeRotation; else constraints &= ~RigidbodyConstraints.FreezeRotation; }
 		}
-		public void MovePosition(Vector3 position) => transform.position = position;
+		internal int movedAt = -1;
+		public void MovePosition(Vector3 position) { transform.position = position; movedAt = Engine.fixedCount; }
 	}
 
 	public struct JointMotor { public float targetVelocity, force; }
 	public struct JointLimits { public float min, max; }
-	public struct JointSpring { public float spring, damper, targetPosition; }
+	public struct JointSpring { public float damper; }
 
 	[RequireComponent(typeof(Rigidbody))]
 	public class Joint : Component {
 		public Rigidbody connectedBody;
-		public Vector3 axis = Vector3.right, anchor;
+		public Vector3 axis = Vector3.right;
 	}
 	public class FixedJoint : Joint { }
 
@@ -38,12 +37,9 @@ namespace UnityEngine {
 		public JointMotor motor;
 		public JointLimits limits;
 		public JointSpring spring;
-		public bool useMotor, useLimits, useSpring;
+		public bool useMotor, useLimits;
 		Quaternion start;
 		bool started;
-		float lastAngle, speed;
-		public float angle => started ? Twist() : 0;
-		public float velocity => speed;
 
 		float Twist() {
 			Quaternion q = Quaternion.Inverse(start) * transform.localRotation;
@@ -54,13 +50,11 @@ namespace UnityEngine {
 		internal void Step(float dt) {
 			if (!started) { start = transform.localRotation; started = true; }
 			Rigidbody body = rigidbody;
-			float a = Twist(), from = a;
-			if (body && (body.isKinematic || (body.constraints & RigidbodyConstraints.FreezeRotation) != 0) || GetComponent<FixedJoint>()) { speed = 0; return; }
+			float a = Twist();
+			if (body && (body.isKinematic || (body.constraints & RigidbodyConstraints.FreezeRotation) != 0) || GetComponent<FixedJoint>()) return;
 			if (useMotor) a += motor.targetVelocity * dt;
 			if (useLimits) a = Mathf.Clamp(a, Mathf.Min(limits.min, limits.max), Mathf.Max(limits.min, limits.max));
 			if (useMotor || useLimits) transform.localRotation = start * Quaternion.AngleAxis(a, axis);
-			speed = dt > 0 ? (a - from) / dt : 0;
-			if (body) body.angularVelocity = transform.TransformDirection(axis.normalized) * (speed * Mathf.Deg2Rad);
 		}
 	}
 
@@ -77,26 +71,41 @@ namespace UnityEngine {
 		public GameObject gameObject => collider ? collider.gameObject : null;
 	}
 
-	// Contacts, plain: after each fixed step a box with a Rigidbody that newly overlaps another box sends
-	// OnCollisionEnter to both objects. Boxes are axis-aligned (rotation ignored) and scaled.
+	// Contacts, plain: after each fixed step two boxes, one with a Rigidbody, that come to overlap send
+	// OnCollisionEnter to both objects, and a body that moved (MovePosition) into a box that did not is put
+	// back against it along the shallowest axis. Boxes are axis-aligned (rotation ignored) and scaled.
 	internal static class Contacts {
 		static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 
 		internal static void Step() {
 			BoxCollider[] boxes = Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.GetComponents<BoxCollider>()).Where(c => c.enabled).ToArray();
 			var now = new HashSet<(BoxCollider, BoxCollider)>();
-			foreach (BoxCollider a in boxes.Where(c => c.rigidbody))
-				foreach (BoxCollider b in boxes)
-					if (a != b && !now.Contains((b, a)) && Overlap(a, b)) {
-						now.Add((a, b));
-						if (!touching.Contains((a, b)) && !touching.Contains((b, a))) { Hit(a, b); Hit(b, a); }
+			for (int i = 0; i < boxes.Length; i++)
+				for (int j = i + 1; j < boxes.Length; j++) {
+					BoxCollider a = boxes[i], b = boxes[j];
+					if (!a.rigidbody && !b.rigidbody || !Overlap(a, b, out Vector3 d, out Vector3 depth)) continue;
+					now.Add((a, b));
+					if (touching.Contains((a, b))) continue;
+					Hit(a, b);
+					Hit(b, a);
+					if (Moved(a) != Moved(b)) {
+						int k = depth.x <= depth.y && depth.x <= depth.z ? 0 : depth.y <= depth.z ? 1 : 2;
+						Transform t = Moved(a) ? a.transform : b.transform;
+						Vector3 p = t.position;
+						p[k] += (d[k] < 0 == Moved(a) ? -1 : 1) * depth[k];
+						t.position = p;
+						now.Remove((a, b));
 					}
+				}
 			touching = now;
 		}
-		static bool Overlap(BoxCollider a, BoxCollider b) {
-			Vector3 d = a.transform.TransformPoint(a.center) - b.transform.TransformPoint(b.center);
+		static bool Moved(BoxCollider c) => c.rigidbody && c.rigidbody.movedAt == Engine.fixedCount;
+		// d: from b's centre to a's; depth: how far the boxes overlap along each axis
+		static bool Overlap(BoxCollider a, BoxCollider b, out Vector3 d, out Vector3 depth) {
+			d = a.transform.TransformPoint(a.center) - b.transform.TransformPoint(b.center);
 			Vector3 r = (Vector3.Scale(a.size, a.transform.lossyScale) + Vector3.Scale(b.size, b.transform.lossyScale)) * 0.5f;
-			return Mathf.Abs(d.x) < Mathf.Abs(r.x) && Mathf.Abs(d.y) < Mathf.Abs(r.y) && Mathf.Abs(d.z) < Mathf.Abs(r.z);
+			depth = new Vector3(Mathf.Abs(r.x) - Mathf.Abs(d.x), Mathf.Abs(r.y) - Mathf.Abs(d.y), Mathf.Abs(r.z) - Mathf.Abs(d.z));
+			return depth.x > 0 && depth.y > 0 && depth.z > 0;
 		}
 		static void Hit(Collider c, Collider other) {
 			foreach (MonoBehaviour b in c.gameObject.GetComponents<MonoBehaviour>())

@@ -18,14 +18,14 @@ namespace UnityEngine {
 	}
 
 	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
-	public struct Resolution { public int width, height, refreshRate; }
+	public struct Resolution { public int width, height; }
 
 	public static class Screen {
 		public static int width { get; internal set; } = 1024;
 		public static int height { get; internal set; } = 768;
 		public static float dpi { get; internal set; } = 160;
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-		public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
+		public static Resolution currentResolution => new Resolution { width = width, height = height };
 		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
 	}
 
@@ -53,10 +53,8 @@ namespace UnityEngine {
 		internal static void Clear() { next.Clear(); down.Clear(); up.Clear(); held.Clear(); mousePosition = Vector3.zero; }
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool GetKey(KeyCode k) => held.Contains(k);
-		public static bool GetKeyDown(KeyCode k) => down.Contains(k);
 		public static bool GetKeyUp(KeyCode k) => up.Contains(k);
 		public static bool GetMouseButton(int b) => GetKey(KeyCode.Mouse0 + b);
-		public static bool GetMouseButtonDown(int b) => GetKeyDown(KeyCode.Mouse0 + b);
 		public static bool GetMouseButtonUp(int b) => GetKeyUp(KeyCode.Mouse0 + b);
 	}
 
@@ -84,7 +82,6 @@ namespace UnityEngine {
 		}
 		public static bool HasKey(string key) => prefs.ContainsKey(key);
 		public static void DeleteKey(string key) => prefs.Remove(key);
-		public static void DeleteAll() => prefs.Clear();
 		public static void SetInt(string key, int value) => prefs[key] = value;
 		public static void SetFloat(string key, float value) => prefs[key] = value;
 		public static void SetString(string key, string value) => prefs[key] = value ?? "";
@@ -115,11 +112,8 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log(object message) => Console.WriteLine(message);
-		public static void Log(object message, Object context) => Log(message);
 		public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
-		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
-		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception e) => Console.Error.WriteLine("Exception: " + e);
 	}
 
@@ -130,15 +124,11 @@ namespace UnityEngine {
 
 	// Reads file:// URLs at once; there is no network
 	public class WWW {
-		public string url { get; }
-		public byte[] bytes { get; }
 		public string error { get; }
 		public bool isDone => true;
-		public string text => bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes);
 		public WWW(string url) {
-			this.url = url;
 			if (!url.StartsWith("file://")) { error = "No network access: " + url; return; }
-			try { bytes = System.IO.File.ReadAllBytes(Uri.UnescapeDataString(url.Substring(7))); } catch (Exception e) { error = e.Message; }
+			try { System.IO.File.ReadAllBytes(Uri.UnescapeDataString(url.Substring(7))); } catch (Exception e) { error = e.Message; }
 		}
 		public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url);
 	}
@@ -156,7 +146,6 @@ namespace UnityEngine {
 			string hit = Directory.GetFiles(dir).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == file);
 			return hit == null ? null : new TextAsset { name = file, bytes = System.IO.File.ReadAllBytes(hit) };
 		}
-		public static Object Load(string path, Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
 		public static void UnloadUnusedAssets() { }
 	}
 }

@@ -9,20 +9,16 @@ namespace UnityEngine {
 		public float fieldOfView { get; set; } = 60;
 		public float orthographicSize { get; set; } = 5;
 		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-		public float depth { get; set; }
 		// Enabled cameras on active objects, in creation order
 		public static Camera[] allCameras => Object.FindObjectsOfType<Camera>().Where(c => c.enabled).ToArray();
-		public static Camera main => allCameras.FirstOrDefault(c => c.tag == "MainCamera");
 	}
 
 	public class Light : Behaviour {
 		public Color color { get; set; } = Color.white;
-		public float intensity { get; set; } = 1;
 	}
 
 	public class AudioListener : Behaviour {
 		public static float volume { get; set; } = 1;
-		public static bool pause { get; set; }
 	}
 
 	public class AudioClip : Object {
@@ -36,7 +32,6 @@ namespace UnityEngine {
 		bool playing;
 		double endAt;
 		public AudioClip clip { get; set; }
-		public float volume { get; set; } = 1;
 		public float pitch { get; set; } = 1;
 		public bool loop { get; set; }
 		public bool isPlaying => playing && (loop || clip == null || Time.t < endAt);
@@ -55,19 +50,15 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Texture : Object {
-		public int width { get; protected set; }
-		public int height { get; protected set; }
-	}
+	public class Texture : Object { }
 	public class Texture2D : Texture {
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 
 	public class Material : Object {
 		readonly Dictionary<string, object> props = new Dictionary<string, object>();
 		public Shader shader { get; set; }
 		public Material(Shader shader) { this.shader = shader; name = shader ? shader.name : ""; }
-		public Material(Material source) { shader = source.shader; name = source.name; foreach (var kv in source.props) props[kv.Key] = kv.Value; }
 		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
 		public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
 		public bool HasProperty(string n) => props.ContainsKey(n);
@@ -76,7 +67,6 @@ namespace UnityEngine {
 		public void SetTexture(string n, Texture t) => props[n] = t;
 		public Texture GetTexture(string n) => props.TryGetValue(n, out object v) ? v as Texture : null;
 		public void SetFloat(string n, float f) => props[n] = f;
-		public float GetFloat(string n) => props.TryGetValue(n, out object v) && v is float f ? f : 0;
 	}
 
 	public class Renderer : Component {
@@ -90,18 +80,12 @@ namespace UnityEngine {
 	public class MeshRenderer : Renderer { }
 
 	public class ParticleEmitter : Component {
-		public bool enabled { get; set; } = true;
 		public bool emit { get; set; } = true;
 	}
 
 	public class Animation : Behaviour {
-		string current;
 		public WrapMode wrapMode { get; set; }
-		public bool isPlaying => current != null;
-		public bool IsPlaying(string name) => current == name;
-		public bool Play() => Play("default");
-		public bool Play(string animation) { current = animation; return true; }
-		public void Stop() => current = null;
+		public bool Play(string animation) => true;
 	}
 
 	public static class RenderSettings {

@@ -13,7 +13,6 @@ namespace UnityEngine {
 		public Vector3 localScale { get; set; } = Vector3.one;
 
 		public Transform parent { get => parentT; set => SetParent(value, true); }
-		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays) {
 			if ((object)p == null && (object)parentT == null || ReferenceEquals(p, parentT)) return;
 			Vector3 pos = position, scale = lossyScale;
@@ -31,7 +30,6 @@ namespace UnityEngine {
 		}
 		static float Div(float a, float b) => b == 0 ? 0 : a / b;
 		public Transform root { get { Transform t = this; while ((object)t.parentT != null) t = t.parentT; return t; } }
-		public int childCount => children.Count;
 		public int GetChildCount() => children.Count;
 		public Transform GetChild(int i) => children[i];
 		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
@@ -54,11 +52,8 @@ namespace UnityEngine {
 			set => localRotation = parentT ? Quaternion.Inverse(parentT.rotation) * value : value;
 		}
 		public Vector3 lossyScale => parentT ? Vector3.Scale(parentT.lossyScale, localScale) : localScale;
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-		public Vector3 up => rotation * Vector3.up;
-		public Vector3 right => rotation * Vector3.right;
 
 		public Vector3 TransformPoint(Vector3 p) {
 			p = localPosition + localRotation * Vector3.Scale(localScale, p);
@@ -73,12 +68,8 @@ namespace UnityEngine {
 
 		public void Translate(Vector3 v) => Translate(v, Space.Self);
 		public void Translate(Vector3 v, Space space) => position += space == Space.Self ? TransformDirection(v) : v;
-		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
 		public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
-		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
 		public void Rotate(Vector3 euler, Space space) => Turn(Quaternion.Euler(euler), space);
-		public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
-		public void Rotate(Vector3 axis, float angle, Space space) => Turn(Quaternion.AngleAxis(angle, axis), space);
 		void Turn(Quaternion q, Space space) {
 			if (space == Space.Self) localRotation = localRotation * q;
 			else rotation = q * rotation;

@@ -26,9 +26,6 @@ public static class UnityPlayer {
 		}
 		set => dataPath = value;
 	}
-	public static string DeviceModel { get => SystemInfo.deviceModel; set => SystemInfo.deviceModel = value; }
-	public static Vector3 MousePosition { get => Input.mousePosition; set => Input.mousePosition = value; }
-	public static float Dpi { get => Screen.dpi; set => Screen.dpi = value; }
 	// Every live GameObject, active or not, in creation order
 	public static IEnumerable<GameObject> Objects => Engine.objects.Where(g => !g.destroyed).ToArray();
 
@@ -104,7 +101,6 @@ public static class UnityPlayer {
 			Time.t = now;
 			Time.dt = FrameTime * Time.timeScale;
 			Engine.Broadcast("Update");
-			Engine.RunInvokes();
 			Engine.RunRoutines(false);
 			Engine.Broadcast("LateUpdate");
 			Engine.EndOfFrame();
@@ -113,11 +109,13 @@ public static class UnityPlayer {
 	}
 	public static void Run(float seconds) => Step((int)Math.Ceiling(seconds / FrameTime - 1e-4));
 
+	// The app leaving the screen: behaviours hear OnApplicationPause(true), and PlayerPrefs are saved
+	public static void Pause() {
+		foreach (MonoBehaviour b in Engine.behaviours.ToArray())
+			if (!b.destroyed && b.onEnabled) Messages.Send(b, "OnApplicationPause", true);
+		PlayerPrefs.Save();
+	}
+
 	// Down (and held) during the next frame, up the frame after; KeyCode.Mouse0 is the primary button
 	public static void PressKey(KeyCode key) => Input.next.Add(key);
-
-	// The app goes to the background (true) or comes back (false)
-	public static void ApplicationPause(bool paused) {
-		foreach (MonoBehaviour b in Engine.behaviours.ToArray()) if (!b.destroyed && b.onEnabled) Messages.Send(b, "OnApplicationPause", paused);
-	}
 }

@@ -35,7 +35,7 @@ namespace SYMETRO.WP8Store
 
 		public ProductLicense GetProductLicense(string productId)
 		{
-			return new ProductLicense { ProductId = productId };
+			return new ProductLicense();
 		}
 	}
 
@@ -53,7 +53,6 @@ namespace SYMETRO.WP8Store
 
 	public class ProductLicense
 	{
-		public string ProductId { get; set; }
 		public bool IsActive { get { return false; } }
 	}
 

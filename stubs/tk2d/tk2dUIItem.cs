@@ -3,18 +3,7 @@ using System;
 using UnityEngine;
 
 public struct tk2dUITouch {
-	public TouchPhase phase;
-	public int fingerId;
-	public Vector2 position, deltaPosition;
-	public float deltaTime;
-
-	public tk2dUITouch(TouchPhase phase, int fingerId, Vector2 position, Vector2 deltaPosition, float deltaTime) {
-		this.phase = phase;
-		this.fingerId = fingerId;
-		this.position = position;
-		this.deltaPosition = deltaPosition;
-		this.deltaTime = deltaTime;
-	}
+	public tk2dUITouch(TouchPhase phase, int fingerId, Vector2 position, Vector2 deltaPosition, float deltaTime) { }
 }
 
 public class tk2dUIItem : MonoBehaviour {
@@ -22,9 +11,6 @@ public class tk2dUIItem : MonoBehaviour {
 	public event Action<tk2dUIItem> OnDownUIItem, OnReleaseUIItem, OnClickUIItem;
 
 	public bool IsPressed { get; private set; }
-
-	bool isChildOfAnotherUIItem;
-	tk2dUIItem parentUIItem;
 
 	// A finger goes down on the item.
 	public void Press(tk2dUITouch touch) {
@@ -63,15 +49,10 @@ public class tk2dUIItem : MonoBehaviour {
 		return true;
 	}
 
+	// A child item's parent item matters only to hit-testing, which there is none of here.
 	public void InternalSetIsChildOfAnotherUIItem(bool state) {
-		isChildOfAnotherUIItem = state;
 	}
 
-	// Finds the enclosing item of a child item (kept, as nothing bubbles without hit-testing).
 	public void UpdateParent() {
-		parentUIItem = null;
-		for (Transform t = transform.parent; isChildOfAnotherUIItem && t != null && parentUIItem == null; t = t.parent) {
-			parentUIItem = t.GetComponent<tk2dUIItem>();
-		}
 	}
 }
