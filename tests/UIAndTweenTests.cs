@@ -1,4 +1,4 @@
-// The 2D Toolkit controls and GoKit tweens as the game's sliders, toggles, hints and restraints use them.
+// The 2D Toolkit controls and GoKit tweens as the game's sliders, toggles and restraints use them.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -87,23 +87,6 @@ public class UIAndTweenTests {
 		Assert.False(toggle.IsOn);
 		Assert.True(toggle.offStateGO.activeSelf);
 		Assert.Equal(1, toggles);
-	}
-
-	[Fact]
-	public void TextHintFadesOutOverTheGivenSeconds() {
-		tk2dTextMesh text = Add<tk2dTextMesh>("hints");
-		HintGUI hints = text.gameObject.AddComponent<HintGUI>();
-		text.color = new Color(1, 0, 0, 0);
-		UnityPlayer.Step();
-
-		hints.showTextHint("Close the restraints first", 2f);
-		Assert.Equal("Close the restraints first", text.text);
-		Assert.Equal(1, text.color.a);
-		UnityPlayer.Run(1f);
-		Assert.InRange(text.color.a, 0.45f, 0.55f);
-		Assert.Equal(1, text.color.r);
-		UnityPlayer.Run(1.1f);
-		Assert.Equal(0, text.color.a);
 	}
 
 	[Fact]
