@@ -1,5 +1,5 @@
 /*
- * Touch and the screen for the host: finds an active object by name ("name" or "parent/name") and
+ * Touch and the screen for the host: finds an active object by name ("name", or "ancestor/name") and
  * presses, releases, clicks or drags its 2D Toolkit control, presses the back key, and shows the
  * active scene as text.
  */
@@ -13,11 +13,20 @@ public static class Driver {
 		string[] path = name.Split('/');
 		string last = path[path.Length - 1];
 		GameObject found = UnityPlayer.Objects.FirstOrDefault(g => g && g.activeInHierarchy && g.name == last &&
-				(path.Length == 1 || (g.transform.parent != null && g.transform.parent.name == path[0])));
+				(path.Length == 1 || Under(g.transform.parent, path[0])));
 		if (found == null) {
 			throw new ArgumentException("no active object " + name);
 		}
 		return found;
+	}
+
+	static bool Under(Transform t, string ancestor) {
+		for (; t != null; t = t.parent) {
+			if (t.name == ancestor) {
+				return true;
+			}
+		}
+		return false;
 	}
 
 	static tk2dUIItem Item(string name) {

@@ -5,13 +5,15 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
 public static class SceneKit {
-	// The light slider's states, as BasicCompactRideGUI's switch names them.
-	public static readonly string[] LightStates = { "light_off", "white_light", "red_light", "green_light",
-			"blue_light", "yellow_light", "strobe_light", "fading1_light", "fading2_light" };
+	// The light slider's states, as BasicCompactRideGUI's switch names them, from the soft colour cycle
+	// that LightController runs as the scene opens to off.
+	public static readonly string[] LightStates = { "fading2_light", "fading1_light", "strobe_light", "white_light",
+			"red_light", "green_light", "blue_light", "yellow_light", "light_off" };
 	public const int Cameras = 3;
 
 	public static GameObject Obj(string name, Transform parent = null) {
@@ -154,6 +156,13 @@ public static class SceneKit {
 		return states;
 	}
 
+	// Lets the hint that a ride controller names id pulse the control target.
+	public static void HintAlias(string id, Component target) {
+		HintGUI hints = UnityEngine.Object.FindObjectOfType(typeof(HintGUI)) as HintGUI;
+		hints.hintObjects = hints.hintObjects.Append(target.gameObject).ToArray();
+		hints.hintObjectIDs = hints.hintObjectIDs.Append(id).ToArray();
+	}
+
 	// The parts every ride scene has, around the ride's controller and its two GUIs. groups gives
 	// the running-light group of each running light.
 	public static void RideCommon(BasicRideController ride, BasicCompactRideGUI compact, BasicPanelRideGUI panel, params int[] groups) {
@@ -211,6 +220,20 @@ public static class SceneKit {
 		panel.ordererCameraButtons = Many<tk2dUIToggleButtonX>("cameraButton", panel.transform, Cameras);
 		panel.ordererLightColorButtons = Many<tk2dUIToggleButtonX>("lightColorButton", panel.transform, 5);
 		Fill(panel);
+		// The ride controls sit on the panel tab; the close button, tab switch, background and tabs on the panel.
+		foreach (Transform t in panel.transform.Cast<Transform>().ToArray()) {
+			if (t != panel.closeButton.transform && t != panel.tabToggleButton.transform && t != panel.panelBackground.transform
+					&& t.gameObject != panel.settingsTab && t.gameObject != panel.panelTab && t.gameObject != panel.panelUI) {
+				t.parent = panel.panelTab.transform;
+			}
+		}
+		panel.panelBackground.transform.localScale = new Vector3(200, 320, 1);
+		// The running lights run from the start.
+		foreach (Component gui in new Component[] { compact, panel }) {
+			foreach (FieldInfo f in gui.GetType().GetFields().Where(f => f.FieldType == typeof(tk2dUIToggleButtonX) && f.Name.Contains("LLTo"))) {
+				((tk2dUIToggleButtonX) f.GetValue(gui)).isOnAtStart = true;
+			}
+		}
 		panel.hornButton.gameObject.AddComponent<tk2dUIToggleButton>().uiItem = panel.hornButton;
 		// The settings tab scrolls a column of its controls; the compact bar is a row of its controls.
 		GameObject settings = Obj("settingsContent", panel.settingsTab.transform);

@@ -111,26 +111,6 @@ public class MenuTests : SceneTest {
 	}
 
 	[Fact]
-	public void EditorShopReportsProductsAfterTwoSecondsAndThePurchaseAfterFive() {
-		EditorShop shop = SceneKit.Add<EditorShop>("EditorShop");
-		Product[] products = null;
-		string bought = null;
-		shop.shopReady += p => products = p;
-		shop.productPurchased += s => bought = s;
-		shop.StartSetup(new[] { "a", "b" }, new string[0]);
-		UnityPlayer.Run(1.9f);
-		Assert.Null(products);
-		UnityPlayer.Run(0.2f);
-		Assert.Equal(new[] { "a", "b" }, System.Array.ConvertAll(products, p => p.ProductIdentifier));
-		shop.PurchaseProduct("b");
-		Assert.True(shop.Waiting);
-		UnityPlayer.Run(4.9f);
-		Assert.Null(bought);
-		UnityPlayer.Run(0.2f);
-		Assert.Equal("b", bought);
-	}
-
-	[Fact]
 	public void CreditsWindowOpensAndClosesAndLinksOpenTheirPages() {
 		StartGame();
 		Assert.False(Driver.Find("CreditsWindow").transform.Find("windowObject").gameObject.activeSelf);

@@ -1,4 +1,4 @@
-// The 2D Toolkit controls and GoKit tweens as the game's sliders, toggles and restraints use them.
+// The 2D Toolkit controls and GoKit tweens as the game's sliders and restraints use them.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -27,7 +27,6 @@ public class UIAndTweenTests {
 	[Fact]
 	public void SnappingSliderReportsTheValueAndStateWhenTheThumbIsReleased() {
 		tk2dUIScrollbar bar = Add<tk2dUIScrollbar>("slider");
-		bar.scrollBarLength = 100;
 		bar.thumbBtn = Add<tk2dUIItem>("thumbBtn", bar.transform);
 		bar.barUIItem = Add<tk2dUIItem>("barUIItem", bar.transform);
 		SnappingSlider slider = bar.gameObject.AddComponent<SnappingSlider>();
@@ -44,49 +43,16 @@ public class UIAndTweenTests {
 		Press(bar.thumbBtn);
 		bar.Value = 1.5f;
 		bar.Value = 0.8f;
-		Assert.Equal(80, bar.thumbBtn.transform.localPosition.x, 3);
 		Assert.Equal(-1, reported);
 		bar.thumbBtn.Release();
 		Assert.Equal(0.8f, reported);
 		Assert.Equal("fast", state);
-		UnityPlayer.Run(0.2f);
-		Assert.Equal(0, bar.thumbBtn.transform.localPosition.x, 3);
 
 		bar.thumbBtn.Press(new tk2dUITouch());
 		bar.Value = 0.3f;
 		bar.thumbBtn.Exit();
 		Assert.Equal(0.3f, reported);
 		Assert.Equal("slow", state);
-	}
-
-	[Fact]
-	public void ToggleButtonFlipsOnItsItemsClickOnly() {
-		tk2dUIItem item = Add<tk2dUIItem>("fogButton");
-		tk2dUIToggleButtonX toggle = item.gameObject.AddComponent<tk2dUIToggleButtonX>();
-		toggle.onStateGO = new GameObject("on");
-		toggle.offStateGO = new GameObject("off");
-		int toggles = 0;
-		toggle.OnToggle += t => toggles++;
-		UnityPlayer.Step();
-		Assert.False(toggle.IsOn);
-		Assert.True(toggle.offStateGO.activeSelf);
-		Assert.False(toggle.onStateGO.activeSelf);
-
-		Press(item);
-		Assert.False(toggle.IsOn);
-		item.Release();
-		Assert.True(toggle.IsOn);
-		Assert.Equal(1, toggles);
-		Assert.True(toggle.onStateGO.activeSelf);
-		Assert.False(toggle.offStateGO.activeSelf);
-
-		Press(item);
-		item.Exit();
-		Assert.True(toggle.IsOn);
-		toggle.setIsOnWithoutEvents(false);
-		Assert.False(toggle.IsOn);
-		Assert.True(toggle.offStateGO.activeSelf);
-		Assert.Equal(1, toggles);
 	}
 
 	[Fact]

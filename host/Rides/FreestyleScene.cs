@@ -26,6 +26,7 @@ public static class FreestyleScene {
 		FreestyleCompactGUI compact = SceneKit.Add<FreestyleCompactGUI>("FreestyleCompactGUI");
 		FreestylePanelGUI panel = SceneKit.Add<FreestylePanelGUI>("FreestylePanelGUI");
 		SceneKit.RideCommon(ride, compact, panel, 0, 0, 1, 2, 2);
+		SceneKit.HintAlias("brakeButton", compact.gondelBrakeToggle);
 		compact.lauflichtSlider.states = new[] { "running_lights_all", "running_lights_gondels", "running_lights_back", "running_lights_crosses" };
 		compact.gondelBrakeToggle.isOnAtStart = true;
 	}

@@ -28,6 +28,7 @@ public static class StarshipScene {
 		StarshipCompactGUI compact = SceneKit.Add<StarshipCompactGUI>("StarshipCompactGUI");
 		StarshipPanelGUI panel = SceneKit.Add<StarshipPanelGUI>("StarshipPanelGUI");
 		SceneKit.RideCommon(ride, compact, panel, 0, 0, 1, 2);
+		SceneKit.HintAlias("liftButton", compact.loweringToggle);
 		compact.lauflichtSlider.states = new[] { "running_lights_all", "running_lights_gondels", "running_lights_arm", "running_lights_back" };
 		compact.hauptMotorSlider.initialValue = compact.gondelMotorSlider.initialValue = 0.5f;
 	}

@@ -23,6 +23,7 @@ public static class TheClockScene {
 		TheClockCompactGUI compact = SceneKit.Add<TheClockCompactGUI>("TheClockCompactGUI");
 		TheClockPanelGUI panel = SceneKit.Add<TheClockPanelGUI>("TheClockPanelGUI");
 		SceneKit.RideCommon(ride, compact, panel, 0, 0, 1);
+		SceneKit.HintAlias("liftButton", compact.loweringToggle);
 		compact.lauflichtSlider.states = new[] { "running_lights_all", "running_lights_stage", "running_lights_gondel" };
 		compact.gondelMotorSlider.initialValue = 0.5f;
 	}

@@ -74,6 +74,9 @@ namespace UnityEngine {
 		}
 		// Sends a per-frame message to every enabled behaviour, starting those not yet started
 		internal static void Broadcast(string message) {
+			if (message == null) // the frame's start: deepest first, so a parent's Start that hides its children finds them started
+				foreach (MonoBehaviour b in behaviours.Where(b => !b.started).OrderByDescending(b => Depth(b.transform)).ToArray())
+					if (!b.destroyed && b.onEnabled && !b.started) { b.started = true; Messages.Send(b, "Start"); }
 			int n = behaviours.Count;
 			for (int i = 0; i < n; i++) {
 				MonoBehaviour b = behaviours[i];
@@ -86,6 +89,8 @@ namespace UnityEngine {
 				if (message != null) Messages.Send(b, message);
 			}
 		}
+
+		static int Depth(Transform t) { int d = 0; for (; (object)t.parentT != null; t = t.parentT) d++; return d; }
 
 		internal static void DestroyNow(Object o) {
 			if (!Object.Alive(o)) return;

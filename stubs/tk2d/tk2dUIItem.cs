@@ -23,30 +23,29 @@ public class tk2dUIItem : MonoBehaviour {
 		if (OnDownUIItem != null) OnDownUIItem(this);
 	}
 
-	// The finger is lifted over the item: a click.
+	// The finger is lifted over the item: OnUp and a click, then OnRelease, as tk2d raises them.
 	public void Release() {
-		if (!End()) {
-			return;
-		}
-		if (OnUp != null) OnUp();
-		if (OnClick != null) OnClick();
-		if (OnClickUIItem != null) OnClickUIItem(this);
+		End(true);
 	}
 
-	// The finger leaves the item while down: no click.
+	// The finger leaves the item while down and the touch ends: OnUp without a click, then OnRelease.
 	public void Exit() {
-		End();
+		End(false);
 	}
 
-	bool End() {
+	void End(bool click) {
 		if (!IsPressed) {
-			return false;
+			return;
 		}
 		IsPressed = false;
 		tk2dUIManager.Track(this, false);
+		if (OnUp != null) OnUp();
+		if (click) {
+			if (OnClick != null) OnClick();
+			if (OnClickUIItem != null) OnClickUIItem(this);
+		}
 		if (OnRelease != null) OnRelease();
 		if (OnReleaseUIItem != null) OnReleaseUIItem(this);
-		return true;
 	}
 
 	// A child item's parent item matters only to hit-testing, which there is none of here.

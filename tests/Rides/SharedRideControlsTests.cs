@@ -26,13 +26,13 @@ public class SharedRideControlsTests : SceneTest {
 		Driver.Slide("cameraSlider", 1);
 		Assert.True(cams.cameras[2].gameObject.activeSelf && !cams.cameras[0].gameObject.activeSelf);
 		Light[] spots = Get<LightController>().spots;
-		Driver.Slide("lightSlider", 0.25f);
+		Driver.Slide("lightSlider", 0.5f);
 		UnityPlayer.Run(2);
 		Assert.All(spots, s => Assert.True(s.enabled && s.color == Color.Lerp(Color.white, Color.red, 0.7f)));
 		Driver.Click("panelGuiButton");
 		Assert.True(On("cameraButton2") && On("lightColorButton1") && !On("strobeLightButton"));
 		Driver.Click("MerryGoRoundPanelGUI/closeButton");
-		Driver.Slide("lightSlider", 0.75f);
+		Driver.Slide("lightSlider", 0.25f);
 		UnityPlayer.Run(0.3f);
 		Assert.Single(spots, s => s.enabled);
 		Driver.Slide("lauflichtSlider", 1);
