@@ -4,6 +4,7 @@
  * active scene as text.
  */
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
@@ -75,12 +76,32 @@ public static class Driver {
 		UnityPlayer.Step(3);
 	}
 
+	// Parts the game moves without a hinge: the movers' own objects and those handed to them.
+	static HashSet<Transform> Moved() {
+		HashSet<Transform> moved = new HashSet<Transform>();
+		foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()) {
+			if (b is HubController || b is AdjustableHubController || b is AdjustableVerticalHubController || b is AngleLiftController
+					|| b is VerticalHubController || b is SinRotationController || b is RotationMotorController || b is RotateRideABit
+					|| b is SlideRideUpAndDown || b is InterpolateRotationAccordingYPos || b is CopyTransformValuesFromOther) {
+				moved.Add(b.transform);
+			} else if (b is LoweringController lowering && lowering.objectToLower != null) {
+				moved.Add(lowering.objectToLower.transform);
+			} else if (b is VerticalGondelShot shot && shot.target != null) {
+				moved.Add(shot.target);
+			} else if (b is MoveStangenUpAndDown poles && poles.stangen != null) {
+				moved.UnionWith(poles.stangen);
+			}
+		}
+		return moved;
+	}
+
 	public static string Show() {
-		StringBuilder s = new StringBuilder("scene " + Application.loadedLevelName + "\n");
+		StringBuilder s = new StringBuilder("scene " + Application.loadedLevelName + " screen " + Screen.width + "x" + Screen.height + "\n");
+		HashSet<Transform> moved = Moved();
 		foreach (GameObject g in UnityPlayer.Objects.Where(g => g && g.activeInHierarchy)) {
 			StringBuilder line = new StringBuilder();
 			tk2dTextMesh text = g.GetComponent<tk2dTextMesh>();
-			if (text != null && !string.IsNullOrEmpty(text.text)) {
+			if (text != null && !string.IsNullOrEmpty(text.text) && text.color.a > 0) {
 				line.Append(" text=\"" + text.text.Replace("\n", " ") + "\"");
 			}
 			tk2dUIToggleButtonX toggleX = g.GetComponent<tk2dUIToggleButtonX>();
@@ -93,8 +114,13 @@ public static class Driver {
 				line.Append(" state=" + stepped.CurrentState);
 			}
 			tk2dUIScrollbar bar = g.GetComponent<tk2dUIScrollbar>();
+			SnappingSlider snapping = g.GetComponent<SnappingSlider>();
 			if (bar != null) {
-				line.Append(" value=" + bar.Value.ToString("0.00"));
+				line.Append(" value=" + (snapping != null ? snapping.Value : bar.Value).ToString("0.00"));
+			}
+			AdjustableUIProgressBar status = g.GetComponent<AdjustableUIProgressBar>();
+			if (status != null) {
+				line.Append(" status=" + status.Value.ToString("0.00"));
 			}
 			Light light = g.GetComponent<Light>();
 			if (light != null) {
@@ -108,10 +134,13 @@ public static class Driver {
 			if (joint != null) {
 				line.Append(" rotation=" + g.transform.localEulerAngles + " motor=" + joint.motor.targetVelocity.ToString("0.0"));
 			}
+			if (moved.Contains(g.transform)) {
+				line.Append(" position=" + g.transform.localPosition + " rotation=" + g.transform.localEulerAngles);
+			}
 			if (g.GetComponent<RideInfo>() != null) {
 				line.Append(" ride");
 			}
-			if (g.transform.localScale == Vector3.zero) {
+			if (g.transform.localScale.x == 0 || g.transform.localScale.y == 0) {
 				line.Append(" hidden");
 			}
 			if (line.Length > 0 || g.GetComponent<tk2dUIItem>() != null) {
