@@ -1,20 +1,19 @@
 /*
- * The top spin's scene: the parkable arm carrying the gondola (named "Gondel", as TopSpinStatus
- * looks it up) on its own hinge, water fountains, restraint handles, the loop counter, its compact
- * bar and panel, and the parts every ride scene has. Gravity is not simulated, so the gondola's
- * hinge motor stands for its swing; the brake's fixed joint holds it, and the scene starts braked.
+ * The top spin's scene: the parkable arm and the gondola (named "Gondel", as TopSpinStatus looks it
+ * up) hanging free on its hinge to the arm, both turning about x; water fountains, restraint handles,
+ * the loop counter, its compact bar and panel, and the parts every ride scene has. The gondola swings
+ * under gravity and is dragged round by a fast arm; the brake's fixed joint holds it to the arm, and
+ * the scene starts braked.
  */
 using UnityEngine;
 
 public static class TopSpinScene {
 	public static void Build() {
 		TopSpinRideController ride = SceneKit.Add<TopSpinRideController>("TopSpinRideController");
-		ride.armController = SceneKit.Motor<ArmController>("arm", ride.transform, Vector3.forward);
-		GameObject gondel = SceneKit.Obj("Gondel", ride.armController.transform);
-		gondel.AddComponent<Rigidbody>();
-		HingeJoint hinge = gondel.AddComponent<HingeJoint>();
-		hinge.useMotor = true;
-		hinge.motor = new JointMotor { targetVelocity = -100, force = 10 };
+		ride.armController = SceneKit.Motor<ArmController>("arm", ride.transform, Vector3.right, 120);
+		ride.armController.angleIndex = 0;
+		GameObject gondel = SceneKit.Obj("Gondel", ride.transform);
+		gondel.AddComponent<HingeJoint>().connectedBody = ride.armController.rigidbody;
 		gondel.AddComponent<FixedJoint>().connectedBody = ride.armController.rigidbody;
 		ride.gondelController = gondel.AddComponent<GondelController>();
 		ride.gondelController.arm = ride.armController.gameObject;

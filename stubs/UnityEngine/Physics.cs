@@ -1,5 +1,5 @@
-// Stand-in for Unity's physics components: fields kept; hinge joints turn by their motor and keep their limits;
-// box colliders report the contacts of rigidbodies.
+// Stand-in for Unity's physics components: fields kept; hinge joints turn by their motor and keep their limits,
+// and swing under gravity without them; box colliders report the contacts of rigidbodies.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -38,23 +38,50 @@ namespace UnityEngine {
 		public JointLimits limits;
 		public JointSpring spring;
 		public bool useMotor, useLimits;
-		Quaternion start;
+		Quaternion start, carrierWas, parentWas;
 		bool started;
+		float spin; // a free hinge's turning speed about its axis in the world, degrees per second
+		const float Gravity = 2, Drag = 4; // per second squared for a hanging body, per second for its bearing
 
 		float Twist() {
 			Quaternion q = Quaternion.Inverse(start) * transform.localRotation;
-			Vector3 a = axis.normalized;
-			return Mathf.DeltaAngle(0, 2 * Mathf.Atan2(q.x * a.x + q.y * a.y + q.z * a.z, q.w) * Mathf.Rad2Deg);
+			return Twist(q, axis.normalized);
 		}
+		static float Twist(Quaternion q, Vector3 a) => Mathf.DeltaAngle(0, 2 * Mathf.Atan2(q.x * a.x + q.y * a.y + q.z * a.z, q.w) * Mathf.Rad2Deg);
 		// One fixed step: motor turns the body about the axis (in its parent's space), limits clamp the angle; a fixed joint holds it
 		internal void Step(float dt) {
-			if (!started) { start = transform.localRotation; started = true; }
+			if (!started) {
+				start = transform.localRotation;
+				carrierWas = Carrier() ? Carrier().rotation : Quaternion.identity;
+				parentWas = transform.parent ? transform.parent.rotation : Quaternion.identity;
+				started = true;
+			}
 			Rigidbody body = rigidbody;
+			if (body && (body.isKinematic || (body.constraints & RigidbodyConstraints.FreezeRotation) != 0)) return;
+			if (!useMotor && !useLimits) { Swing(dt); return; }
+			if (GetComponent<FixedJoint>()) return;
 			float a = Twist();
-			if (body && (body.isKinematic || (body.constraints & RigidbodyConstraints.FreezeRotation) != 0) || GetComponent<FixedJoint>()) return;
 			if (useMotor) a += motor.targetVelocity * dt;
 			if (useLimits) a = Mathf.Clamp(a, Mathf.Min(limits.min, limits.max), Mathf.Max(limits.min, limits.max));
-			if (useMotor || useLimits) transform.localRotation = start * Quaternion.AngleAxis(a, axis);
+			transform.localRotation = start * Quaternion.AngleAxis(a, axis);
+		}
+
+		Transform Carrier() => connectedBody ? connectedBody.transform : transform.parent;
+		// A plain damped pendulum: gravity turns the body's down toward the world's, the bearing drags it
+		// with its carrier (the connected body, else the parent), and a fixed joint turns it with the carrier.
+		void Swing(float dt) {
+			Vector3 a = transform.rotation * axis.normalized, c = transform.rotation * Vector3.down, t = Vector3.Cross(c, Vector3.down);
+			float carried = Spin(Carrier(), ref carrierWas, a, dt), moved = Spin(transform.parent, ref parentWas, a, dt);
+			if (GetComponent<FixedJoint>()) spin = carried;
+			else spin += (Gravity * (t.x * a.x + t.y * a.y + t.z * a.z) * Mathf.Rad2Deg - Drag * (spin - carried)) * dt;
+			transform.localRotation = transform.localRotation * Quaternion.AngleAxis((spin - moved) * dt, axis);
+		}
+		// How fast t turned about the world axis a since the last step, degrees per second
+		static float Spin(Transform t, ref Quaternion was, Vector3 a, float dt) {
+			if (!t) return 0;
+			float turned = Twist(t.rotation * Quaternion.Inverse(was), a);
+			was = t.rotation;
+			return turned / dt;
 		}
 	}
 
@@ -73,7 +100,8 @@ namespace UnityEngine {
 
 	// Contacts, plain: after each fixed step two boxes, one with a Rigidbody, that come to overlap send
 	// OnCollisionEnter to both objects, and a body that moved (MovePosition) into a box that did not is put
-	// back against it along the shallowest axis. Boxes are axis-aligned (rotation ignored) and scaled.
+	// back against it along the shallowest axis; of two that both moved, the later one is put back.
+	// Boxes are axis-aligned (rotation ignored) and scaled.
 	internal static class Contacts {
 		static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 
@@ -88,11 +116,12 @@ namespace UnityEngine {
 					if (touching.Contains((a, b))) continue;
 					Hit(a, b);
 					Hit(b, a);
-					if (Moved(a) != Moved(b)) {
+					if (Moved(a) || Moved(b)) {
+						bool moveA = Moved(a) && !Moved(b);
 						int k = depth.x <= depth.y && depth.x <= depth.z ? 0 : depth.y <= depth.z ? 1 : 2;
-						Transform t = Moved(a) ? a.transform : b.transform;
+						Transform t = moveA ? a.transform : b.transform;
 						Vector3 p = t.position;
-						p[k] += (d[k] < 0 == Moved(a) ? -1 : 1) * depth[k];
+						p[k] += (d[k] < 0 == moveA ? -1 : 1) * depth[k];
 						t.position = p;
 						now.Remove((a, b));
 					}

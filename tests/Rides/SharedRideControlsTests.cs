@@ -11,8 +11,25 @@ public class SharedRideControlsTests : SceneTest {
 		Load("MerryGoRound");
 		BasicPanelRideGUI gui = Get<BasicCompactRideGUI>().panelRideGUI;
 		GameObject panel = gui.gameObject, compact = gui.compactGUI.gameObject;
+		CameraChange cams = Get<CameraChange>();
+		Driver.Slide("cameraSlider", 1);
+		Assert.True(cams.cameras[2].gameObject.activeSelf && !cams.cameras[0].gameObject.activeSelf);
+		Light[] spots = Get<LightController>().spots;
+		Driver.Slide("lightSlider", 0.5f);
+		UnityPlayer.Run(2);
+		Assert.All(spots, s => Assert.True(s.enabled && s.color == Color.Lerp(Color.white, Color.red, 0.7f)));
+		Driver.Click("MerryGoRoundCompactGUI/fogButton");
+		Assert.True(GameObject.Find("fog").GetComponent<ParticleEmitter>().emit);
+
+		// The panel's first opening shows the ride as it stands.
 		Driver.Click("panelGuiButton");
 		Assert.True(panel.activeSelf && gui.panelTab.activeSelf && !gui.settingsTab.activeSelf && !compact.activeSelf);
+		Assert.True(On("cameraButton2") && On("lightColorButton1") && !On("strobeLightButton") && On("MerryGoRoundPanelGUI/fogButton") && On("turnerLLToggle"));
+		AudioSource horn = Get<MerryGoRoundRideController>().hornAudioSource;
+		Driver.Press("MerryGoRoundPanelGUI/hornButton");
+		Assert.True(horn.isPlaying);
+		Driver.Release("MerryGoRoundPanelGUI/hornButton");
+		Assert.False(horn.isPlaying || gui.hornButton.GetComponent<tk2dUIToggleButton>().IsOn);
 		Driver.Click("MerryGoRoundPanelGUI/closeButton");
 		Assert.True(!panel.activeSelf && compact.activeSelf);
 		Driver.Click("settingsButton");
@@ -21,29 +38,15 @@ public class SharedRideControlsTests : SceneTest {
 		Driver.Back();
 		Assert.True(panel.activeSelf && gui.settingsTab.activeSelf);
 		Driver.Click("MerryGoRoundPanelGUI/closeButton");
-
-		CameraChange cams = Get<CameraChange>();
-		Driver.Slide("cameraSlider", 1);
-		Assert.True(cams.cameras[2].gameObject.activeSelf && !cams.cameras[0].gameObject.activeSelf);
-		Light[] spots = Get<LightController>().spots;
-		Driver.Slide("lightSlider", 0.5f);
-		UnityPlayer.Run(2);
-		Assert.All(spots, s => Assert.True(s.enabled && s.color == Color.Lerp(Color.white, Color.red, 0.7f)));
-		Driver.Click("panelGuiButton");
-		Assert.True(On("cameraButton2") && On("lightColorButton1") && !On("strobeLightButton"));
-		Driver.Click("MerryGoRoundPanelGUI/closeButton");
 		Driver.Slide("lightSlider", 0.25f);
 		UnityPlayer.Run(0.3f);
 		Assert.Single(spots, s => s.enabled);
 		Driver.Slide("lauflichtSlider", 1);
 		Assert.True(Get<LauflichtController>().lauflichter.All(l => l.pause));
 		Driver.Press("MerryGoRoundCompactGUI/hornButton");
-		AudioSource horn = Get<MerryGoRoundRideController>().hornAudioSource;
 		Assert.True(horn.isPlaying);
 		Driver.Release("MerryGoRoundCompactGUI/hornButton");
 		Assert.False(horn.isPlaying);
-		Driver.Click("MerryGoRoundCompactGUI/fogButton");
-		Assert.True(GameObject.Find("fog").GetComponent<ParticleEmitter>().emit);
 		Driver.Slide("MerryGoRoundCompactGUI/dayNightSlider", 1);
 		UnityPlayer.Run(1);
 		Assert.Equal(new Color(1, 1, 1, 1), RenderSettings.ambientLight);

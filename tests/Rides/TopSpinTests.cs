@@ -20,10 +20,12 @@ public class TopSpinTests : SceneTest {
 		Assert.True(ride.restraintController.isClosed());
 		Driver.Click("TopSpinCompactGUI/gondelBrakeToggle");
 		Assert.False(ride.isGondelBreakActivated());
+		TopSpinStatus status = Get<TopSpinStatus>();
+		UnityPlayer.Run(4);
+		Assert.Equal(0, status.loops);
 		Driver.Slide("TopSpinCompactGUI/hauptMotorSlider", 1);
 		UnityPlayer.Run(10);
-		Assert.Equal(50, ride.armController.getSpeed());
-		TopSpinStatus status = Get<TopSpinStatus>();
+		Assert.Equal(120, ride.armController.getSpeed());
 		Assert.True(status.loops >= 2);
 
 		Driver.Click("TopSpinCompactGUI/restraintToggle");
@@ -31,11 +33,11 @@ public class TopSpinTests : SceneTest {
 		Assert.True(ride.restraintController.isClosed());
 
 		Driver.Press("TopSpinCompactGUI/tempStopButton");
-		UnityPlayer.Run(0.5f);
+		UnityPlayer.Run(1);
 		Assert.Equal(0, ride.armController.getSpeed());
 		Driver.Release("TopSpinCompactGUI/tempStopButton");
 		UnityPlayer.Run(1.5f);
-		Assert.Equal(50, ride.armController.getSpeed());
+		Assert.Equal(120, ride.armController.getSpeed());
 
 		Driver.Click("panelGuiButton");
 		Assert.Equal("This session: " + status.loops, Driver.Find("loopingSession").GetComponent<tk2dTextMesh>().text);
@@ -44,16 +46,21 @@ public class TopSpinTests : SceneTest {
 		Driver.Release("TopSpinPanelGUI/fontainButton");
 		Assert.False(ride.waterFountains[1].emit);
 
-		Driver.Click("TopSpinPanelGUI/gondelBrakeToggle");
 		Driver.Click("TopSpinPanelGUI/parkButton");
 		UnityPlayer.Run(30);
+		int loops = status.loops;
+		Assert.True(ride.readyForParking() && !ride.isParked());
+		Assert.InRange(Mathf.DeltaAngle(0, ride.armController.transform.localEulerAngles.x), -0.7f, 0.07f);
+		Assert.InRange(Mathf.DeltaAngle(0, gondel.localEulerAngles.x), -1, 1);
+		Driver.Click("TopSpinPanelGUI/gondelBrakeToggle");
+		UnityPlayer.Run(1);
 		Assert.True(ride.isParked());
-		Assert.InRange(Mathf.DeltaAngle(0, ride.armController.transform.localEulerAngles.z), -0.7f, 0.07f);
 		Quaternion held = gondel.localRotation;
 		UnityPlayer.Run(1);
 		Assert.Equal(held, gondel.localRotation);
 		Driver.Click("TopSpinPanelGUI/restraintToggle");
 		UnityPlayer.Run(4);
 		Assert.True(ride.isInInitialState() && ride.restraintController.isOpened());
+		Assert.Equal(loops, status.loops);
 	}
 }
