@@ -1,7 +1,8 @@
 /*
- * Touch and the screen for the host: finds an active object by name ("name", or "ancestor/name") and
- * presses, releases, clicks or drags its 2D Toolkit control, presses the back key, and shows the
- * active scene as text.
+ * Touch and the screen for the host: finds an active object by name ("name", or "ancestor/name", or
+ * the text a button shows) and presses, releases, clicks or drags its 2D Toolkit control, taps and
+ * drags on the screen, changes the screen's size, presses the back key, and shows the active scene
+ * as text.
  */
 using System;
 using System.Collections.Generic;
@@ -10,11 +11,12 @@ using System.Text;
 using UnityEngine;
 
 public static class Driver {
-	public static GameObject Find(string name) {
+	// touched: only a control a finger can reach, not collapsed to nothing (its scale or an ancestor's 0 on x or y).
+	public static GameObject Find(string name, bool touched = false) {
 		string[] path = name.Split('/');
 		string last = path[path.Length - 1];
-		GameObject found = UnityPlayer.Objects.FirstOrDefault(g => g && g.activeInHierarchy && g.name == last &&
-				(path.Length == 1 || Under(g.transform.parent, path[0])));
+		GameObject found = UnityPlayer.Objects.FirstOrDefault(g => g && g.activeInHierarchy && (g.name == last || Shows(g, last)) &&
+				(path.Length == 1 || Under(g.transform.parent, path[0])) && !(touched && Collapsed(g.transform)));
 		if (found == null) {
 			throw new ArgumentException("no active object " + name);
 		}
@@ -30,8 +32,22 @@ public static class Driver {
 		return false;
 	}
 
-	static tk2dUIItem Item(string name) {
-		tk2dUIItem item = Find(name).GetComponent<tk2dUIItem>();
+	// A button showing text, as each entry of the recorder's list shows its record's name.
+	static bool Shows(GameObject g, string text) {
+		return g.GetComponent<tk2dUIItem>() != null && g.GetComponentsInChildren<tk2dTextMesh>().Any(t => t.text == text);
+	}
+
+	static bool Collapsed(Transform t) {
+		for (; t != null; t = t.parent) {
+			if (t.localScale.x == 0 || t.localScale.y == 0) {
+				return true;
+			}
+		}
+		return false;
+	}
+
+	static tk2dUIItem Item(string name, bool touched = false) {
+		tk2dUIItem item = Find(name, touched).GetComponent<tk2dUIItem>();
 		if (item == null) {
 			throw new ArgumentException(name + " is no button");
 		}
@@ -39,7 +55,7 @@ public static class Driver {
 	}
 
 	public static void Press(string name) {
-		tk2dUIManager.Instance.TouchDown(Item(name));
+		tk2dUIManager.Instance.TouchDown(Item(name, true));
 		UnityPlayer.Step();
 	}
 
@@ -55,7 +71,7 @@ public static class Driver {
 
 	// Drags a slider's thumb to value (0..1) and lets it go.
 	public static void Slide(string name, float value) {
-		tk2dUIScrollbar bar = Find(name).GetComponent<tk2dUIScrollbar>();
+		tk2dUIScrollbar bar = Find(name, true).GetComponent<tk2dUIScrollbar>();
 		if (bar == null) {
 			throw new ArgumentException(name + " is no slider");
 		}
@@ -71,6 +87,34 @@ public static class Driver {
 		UnityPlayer.Step();
 	}
 
+	// A finger on the screen outside the controls: down at (x1, y1) in pixels from the bottom left, moved
+	// to (x2, y2) over moves frames, and lifted.
+	public static void Drag(float x1, float y1, float x2, float y2, int moves = 10) {
+		Vector3 from = new Vector3(x1, y1, 0), to = new Vector3(x2, y2, 0);
+		UnityPlayer.Touch(from, true);
+		tk2dUIManager.Instance.TouchDown(null);
+		UnityPlayer.Step();
+		for (int i = 1; i <= moves; i++) {
+			UnityPlayer.Touch(Vector3.Lerp(from, to, (float) i / moves), true);
+			UnityPlayer.Step();
+		}
+		UnityPlayer.Touch(to, false);
+		UnityPlayer.Step();
+	}
+
+	public static void Tap(float x, float y) {
+		Drag(x, y, x, y, 0);
+	}
+
+	// The device's screen becomes width x height pixels; turning it swaps the two. The device reports
+	// the orientation first, and ScreenManager turns the size to it, before the size is set.
+	public static void Resize(int width, int height) {
+		Screen.orientation = width > height ? ScreenOrientation.LandscapeLeft : ScreenOrientation.Portrait;
+		UnityPlayer.Step();
+		Screen.SetResolution(width, height, true);
+		UnityPlayer.Step(2);
+	}
+
 	public static void Back() {
 		UnityPlayer.PressKey(KeyCode.Escape);
 		UnityPlayer.Step(3);
@@ -82,7 +126,7 @@ public static class Driver {
 		foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()) {
 			if (b is HubController || b is AdjustableHubController || b is AdjustableVerticalHubController || b is AngleLiftController
 					|| b is VerticalHubController || b is SinRotationController || b is RotationMotorController || b is RotateRideABit
-					|| b is SlideRideUpAndDown || b is InterpolateRotationAccordingYPos || b is CopyTransformValuesFromOther) {
+					|| b is SlideRideUpAndDown || b is InterpolateRotationAccordingYPos || b is CopyTransformValuesFromOther || b is SwipeCamera) {
 				moved.Add(b.transform);
 			} else if (b is LoweringController lowering && lowering.objectToLower != null) {
 				moved.Add(lowering.objectToLower.transform);
@@ -129,6 +173,16 @@ public static class Driver {
 			Camera cam = g.GetComponent<Camera>();
 			if (cam != null) {
 				line.Append(" camera");
+				if (g.GetComponent<Camera3DScaling>() != null) {
+					line.Append(" size=" + cam.orthographicSize.ToString("0.00"));
+				}
+			}
+			if (g.GetComponent<ScaleGuiToScreenSize>() != null) {
+				line.Append(" scale=" + g.transform.localScale.x.ToString("0.00"));
+			}
+			tk2dUIScrollableArea area = g.GetComponent<tk2dUIScrollableArea>();
+			if (area != null) {
+				line.Append(" scroll " + area.scrollAxes + " visible=" + area.VisibleAreaLength.ToString("0") + " content=" + area.ContentLength.ToString("0"));
 			}
 			HingeJoint joint = g.GetComponent<HingeJoint>();
 			if (joint != null) {

@@ -7,7 +7,8 @@ using System.Globalization;
 using UnityEngine;
 
 public static class Program {
-	const string Help = "commands: press NAME | release NAME | click NAME | slide NAME VALUE(0..1) | back | wait SECONDS | show | quit";
+	const string Help = "commands: press NAME | release NAME | click NAME | slide NAME VALUE(0..1) | tap X Y | drag X1 Y1 X2 Y2"
+			+ " | screen WIDTH HEIGHT | back | wait SECONDS | show | quit";
 
 	public static void Main(string[] args) {
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
@@ -21,14 +22,19 @@ public static class Program {
 			if (w.Length == 0) {
 				continue;
 			}
+			// A name may hold spaces, as the text a button shows ("Record 2").
+			string name = string.Join(" ", w, 1, w.Length - 1);
 			try {
 				switch (w[0]) {
-					case "press": Driver.Press(w[1]); break;
-					case "release": Driver.Release(w[1]); break;
-					case "click": Driver.Click(w[1]); break;
-					case "slide": Driver.Slide(w[1], float.Parse(w[2], CultureInfo.InvariantCulture)); break;
+					case "press": Driver.Press(name); break;
+					case "release": Driver.Release(name); break;
+					case "click": Driver.Click(name); break;
+					case "slide": Driver.Slide(w[1], Number(w[2])); break;
+					case "tap": Driver.Tap(Number(w[1]), Number(w[2])); break;
+					case "drag": Driver.Drag(Number(w[1]), Number(w[2]), Number(w[3]), Number(w[4])); break;
+					case "screen": Driver.Resize(int.Parse(w[1]), int.Parse(w[2])); break;
 					case "back": Driver.Back(); break;
-					case "wait": UnityPlayer.Run(float.Parse(w[1], CultureInfo.InvariantCulture)); break;
+					case "wait": UnityPlayer.Run(Number(w[1])); break;
 					case "show": Console.WriteLine(Driver.Show()); break;
 					case "quit": Application.Quit(); break;
 					default: Console.WriteLine(Help); break;
@@ -38,5 +44,9 @@ public static class Program {
 			}
 		}
 		UnityPlayer.Pause();
+	}
+
+	static float Number(string s) {
+		return float.Parse(s, CultureInfo.InvariantCulture);
 	}
 }

@@ -186,7 +186,11 @@ public static class SceneKit {
 			cams.cameras[i].fieldOfView = 60;
 			cams.cameras[i].gameObject.AddComponent<MobileBloomC>();
 		}
-		cams.cameras[0].gameObject.AddComponent<SwipeCamera>();
+		// A drag turns the first camera, up to 20 degrees up or down and 45 to either side.
+		SwipeCamera swipe = cams.cameras[0].gameObject.AddComponent<SwipeCamera>();
+		swipe.speed = 50;
+		swipe.minRotation = new Vector3(-20, -45, 0);
+		swipe.maxRotation = new Vector3(20, 45, 0);
 
 		LightController lights = Add<LightController>("LightController", root);
 		lights.spots = new Light[4];

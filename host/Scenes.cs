@@ -67,6 +67,11 @@ public static class Scenes {
 			if (info.isFree) {
 				info.sku = ride.ToLowerInvariant();
 			}
+			// The newest rides, the last skus the store lists (named without ".rides."), were added later.
+			info.markableAsNew = !info.isFree && !info.sku.Contains(".rides.");
+			if (info.markableAsNew) {
+				info.yearAndMonthAdded = 201406;
+			}
 			info.logo = SceneKit.Add<tk2dSprite>(ride + "Logo", menu.transform);
 			info.logo.gameObject.AddComponent<MeshRenderer>();
 			info.model = SceneKit.Obj("model", info.transform).transform;
@@ -87,13 +92,18 @@ public static class Scenes {
 		shot.target = shot.transform;
 		shot.maxHeight = 10;
 		shot.maxSpeed = 5;
+		shot.speedValue = 1;
 		byName["OuterSpace"].gameObject.AddComponent<OuterSpaceRideDemo>().vgs = shot;
 		byName["TopSpin"].gameObject.AddComponent<RotateRideABit>();
 		byName["PirateBoat"].gameObject.AddComponent<SlideRideUpAndDown>();
 
 		QuickRideSelect quick = SceneKit.Fill(SceneKit.Add<QuickRideSelect>("QuickRideSelect"));
 		quick.rideOverviewController = menu;
-		SceneKit.Fill(SceneKit.Add<CreditsWindow>("CreditsWindow"));
+		quick.scrollArea.scrollAxes = tk2dUIScrollbar.Axes.XAxis;
+		// The credits window holds its close button and link.
+		CreditsWindow credits = SceneKit.Fill(SceneKit.Add<CreditsWindow>("CreditsWindow"));
+		credits.closeButton.transform.parent = credits.windowObject.transform;
+		credits.symetroButton.transform.parent = credits.windowObject.transform;
 		SceneKit.Fill(SceneKit.Add<FRS3Advertisement>("FRS3Advertisement"));
 		SceneKit.Add<ShowFireworkOnBuy>("ShowFireworkOnBuy").fireWorkPrefab = SceneKit.Obj("firework").transform;
 	}

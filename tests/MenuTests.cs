@@ -42,16 +42,24 @@ public class MenuTests : SceneTest {
 		Driver.Click("previousRideButton");
 		Assert.Equal(1, Menu().currentRide);
 
-		// The quick-select strip jumps to a locked ride: its price and no ride button.
+		// A tap below the quick-select strip closes it; a logo on it jumps to a locked ride: its price and no ride
+		// button, and its demo lifting the gondola.
 		Driver.Click("showButton");
-		Driver.Click("com.syrolin.frs.rides.circus");
-		UnityPlayer.Run(2);
-		Assert.Equal(System.Array.IndexOf(Scenes.Rides, "Circus"), Menu().currentRide);
+		Driver.Tap(512, 300);
+		UnityPlayer.Run(1);
+		Driver.Click("showButton");
+		Driver.Click("com.syrolin.frs.outerspace");
+		float top = 0;
+		for (int i = 0; i < 500; i++) {
+			UnityPlayer.Step();
+			top = Mathf.Max(top, Driver.Find("gondel").transform.localPosition.y);
+		}
+		Assert.True(top > 0);
+		Assert.Equal(System.Array.IndexOf(Scenes.Rides, "OuterSpace"), Menu().currentRide);
 		Assert.Equal("0.99", Driver.Find("buyPrice").GetComponent<tk2dTextMesh>().text);
 		Assert.Equal(Vector3.zero, Scale("rideButton"));
 		Assert.Equal(Vector3.one, Scale("buyButton"));
-		Driver.Click("rideButton");
-		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Throws<System.ArgumentException>(() => Driver.Click("rideButton"));
 
 		Driver.Click("showButton");
 		Driver.Click("topspin");
@@ -59,27 +67,28 @@ public class MenuTests : SceneTest {
 		Driver.Click("rideButton");
 		Assert.Equal("TopSpin", Application.loadedLevelName);
 
-		// The back key opens the settings, whose home button leads back to the ride last opened.
+		// The back key opens the settings, whose home button leads back to the menu.
 		Driver.Back();
 		Driver.Click("homeButton");
 		UnityPlayer.Run(2);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Assert.Equal(1, Menu().currentRide);
 		Driver.Back();
 		Assert.True(UnityPlayer.QuitRequested);
 	}
 
 	[Fact]
-	public void NewRideIsBadgedUntilOpened() {
+	public void MenuOpensOnEachNewRideNotYetSeenWithItsBadgeThenOnTheRideLastOpened() {
 		StartGame();
-		RideInfo ride = Menu().rideInfos[3];
-		ride.markableAsNew = true;
-		Assert.True(ride.shouledBeMarkedAsNew());
-		Menu().showRide(ride.sku, true);
-		UnityPlayer.Run(2);
-		Assert.Equal(Vector3.one, Scale("newBadge"));
+		Assert.Equal(Vector3.zero, Scale("newBadge"));
+		Driver.Click("nextRideButton");
+		UnityPlayer.Run(1);
 		Driver.Click("rideButton");
-		Assert.False(ride.shouledBeMarkedAsNew());
+		foreach (string ride in new[] { "Machine", "OuterSpace", "Starship", "Tornado", "Triangle", "TopSpin" }) {
+			Load("MainMenu");
+			UnityPlayer.Run(2);
+			Assert.Equal(System.Array.IndexOf(Scenes.Rides, ride), Menu().currentRide);
+			Assert.Equal(ride == "TopSpin" ? Vector3.zero : Vector3.one, Scale("newBadge"));
+		}
 	}
 
 	[Fact]
@@ -120,6 +129,7 @@ public class MenuTests : SceneTest {
 		Assert.Contains("facebook.com", UnityPlayer.LastOpenedUrl);
 		Driver.Click("closeButton");
 		Assert.False(Driver.Find("CreditsWindow").transform.Find("windowObject").gameObject.activeSelf);
+		Assert.Throws<System.ArgumentException>(() => Driver.Click("symetroButton"));
 		Driver.Click("facebookButton");
 		Assert.Contains("facebook.com", UnityPlayer.LastOpenedUrl);
 		Driver.Click("FRS3Advertisement/button");

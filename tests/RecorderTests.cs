@@ -53,7 +53,7 @@ public class RecorderTests : SceneTest {
 	}
 
 	[Fact]
-	public void APressStopsTheReplayAndASecondRecordingHoldsOnlyItsOwnInput() {
+	public void APressStopsTheReplayAndEachRecordInTheListHoldsAndPlaysItsOwnInput() {
 		Load("MerryGoRound");
 		ToggleRecording();
 		Driver.Click(Restraint);
@@ -84,6 +84,12 @@ public class RecorderTests : SceneTest {
 		ToggleRecording();
 		Assert.Equal(new[] { "parkButton" }, Recorded("2"));
 		Assert.Equal(new[] { "restraintToggle", "dreherMotorSlider" }, Recorded("1"));
+
+		// The list shows the newest record first: its second entry replays the first record.
+		Driver.Click("Record 1");
+		UnityPlayer.Run(4);
+		Assert.True(Ride.restraintController.isClosed());
+		Assert.Equal(1, Driver.Find(Speed).GetComponent<SnappingSlider>().Value, 2);
 	}
 
 	[Fact]

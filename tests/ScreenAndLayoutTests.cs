@@ -10,11 +10,9 @@ public class ScreenAndLayoutTests : SceneTest {
 		Camera models = Driver.Find("modelCamera").GetComponent<Camera>();
 		Assert.Equal(new Rect(0, 0.25f, 1, 0.75f), models.rect);
 		Assert.Equal(14 / (2 * 1024f / 768), models.orthographicSize, 3);
-		Screen.orientation = ScreenOrientation.Portrait;
-		UnityPlayer.Step(2);
-		Assert.Equal(768, Screen.width);
-		Assert.Equal(1024, Screen.height);
+		Driver.Resize(768, 1024);
 		Assert.Equal(14 / (2 * 768f / 1024), models.orthographicSize, 3);
+		Assert.Equal(320, Get<QuickRideSelect>().scrollArea.VisibleAreaLength);
 		Assert.Equal(ScreenOrientation.Portrait, DeviceDistinctor.currentOrientation());
 		Assert.True(DeviceDistinctor.isIpad());
 

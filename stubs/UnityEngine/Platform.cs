@@ -39,18 +39,18 @@ namespace UnityEngine {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public static class Input {
-		internal static readonly HashSet<KeyCode> next = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
-		// A pressed key is down (and held) for one frame and up the frame after
+		internal static readonly HashSet<KeyCode> next = new HashSet<KeyCode>(), kept = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
+		// A pressed key is held for one frame and up the frame after; a kept key is held until let go
 		internal static void BeginFrame() {
 			up.Clear();
-			up.UnionWith(down);
-			held.ExceptWith(up);
-			down.Clear();
-			down.UnionWith(next);
+			up.UnionWith(held);
+			held.Clear();
 			held.UnionWith(next);
+			held.UnionWith(kept);
+			up.ExceptWith(held);
 			next.Clear();
 		}
-		internal static void Clear() { next.Clear(); down.Clear(); up.Clear(); held.Clear(); mousePosition = Vector3.zero; }
+		internal static void Clear() { next.Clear(); kept.Clear(); up.Clear(); held.Clear(); mousePosition = Vector3.zero; }
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool GetKey(KeyCode k) => held.Contains(k);
 		public static bool GetKeyUp(KeyCode k) => up.Contains(k);

@@ -118,4 +118,10 @@ public static class UnityPlayer {
 
 	// Down (and held) during the next frame, up the frame after; KeyCode.Mouse0 is the primary button
 	public static void PressKey(KeyCode key) => Input.next.Add(key);
+
+	// A finger at a screen position (pixels from the bottom left): the primary button held from the next frame on, or let go
+	public static void Touch(Vector3 position, bool down) {
+		Input.mousePosition = position;
+		if (down) Input.kept.Add(KeyCode.Mouse0); else Input.kept.Remove(KeyCode.Mouse0);
+	}
 }
