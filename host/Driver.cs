@@ -90,6 +90,9 @@ public static class Driver {
 				moved.Add(shot.target);
 			} else if (b is MoveStangenUpAndDown poles && poles.stangen != null) {
 				moved.UnionWith(poles.stangen);
+			} else if (b is MovableHydraulik hydraulik) {
+				moved.Add(hydraulik.outer);
+				moved.Add(hydraulik.inner);
 			}
 		}
 		return moved;
@@ -107,7 +110,8 @@ public static class Driver {
 			tk2dUIToggleButtonX toggleX = g.GetComponent<tk2dUIToggleButtonX>();
 			tk2dUIToggleButton toggle = g.GetComponent<tk2dUIToggleButton>();
 			if (toggleX != null || toggle != null) {
-				line.Append((toggleX != null ? toggleX.IsOn : toggle.IsOn) ? " on" : " off");
+				// A toggle with state objects shows the one its scripts left active.
+				line.Append((toggleX != null ? toggleX.IsOn : toggle.onStateGO != null ? toggle.onStateGO.activeSelf : toggle.IsOn) ? " on" : " off");
 			}
 			SteppedSnappingSlider stepped = g.GetComponent<SteppedSnappingSlider>();
 			if (stepped != null && stepped.states != null) {
@@ -125,6 +129,10 @@ public static class Driver {
 			Light light = g.GetComponent<Light>();
 			if (light != null) {
 				line.Append(light.enabled ? " light " + light.color : " light off");
+			}
+			Renderer renderer = g.GetComponent<Renderer>();
+			if (renderer != null && !renderer.enabled) {
+				line.Append(" renderer off");
 			}
 			Camera cam = g.GetComponent<Camera>();
 			if (cam != null) {

@@ -35,6 +35,7 @@ public static class SceneKit {
 		HingeJoint joint = go.AddComponent<HingeJoint>();
 		joint.axis = axis;
 		joint.useMotor = true;
+		go.AddComponent<AudioSource>();
 		T motor = go.AddComponent<T>();
 		motor.maxSpeed = maxSpeed;
 		return motor;
@@ -187,6 +188,7 @@ public static class SceneKit {
 			cams.cameras[i].gameObject.AddComponent<MobileBloomC>();
 		}
 		cams.cameras[0].gameObject.AddComponent<SwipeCamera>();
+		cams.gameObject.AddComponent<BloomReducerAtDay>();
 
 		LightController lights = Add<LightController>("LightController", root);
 		lights.spots = new Light[4];
@@ -204,7 +206,13 @@ public static class SceneKit {
 			running.lauflichter[i].frames = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
 		}
 
-		Add<DayNight>("DayNight", root).skyboxMat = new Material(Shader.Find("Skybox/Blend"));
+		DayNight dayNight = Add<DayNight>("DayNight", root);
+		dayNight.skyboxMat = new Material(Shader.Find("Skybox/Blend"));
+		// A light cone's material takes the spots' colour and fades by day.
+		AdjustMaterialToSetLight cone = Add<AdjustMaterialToSetLight>("lightCone", lights.transform);
+		cone.lightController = lights;
+		cone.dayNight = dayNight;
+		cone.gameObject.AddComponent<MeshRenderer>().material = cone.mat = new Material(Shader.Find("Particles/Additive"));
 
 		PeopleController people = Add<PeopleController>("PeopleController", root);
 		people.peopleInRide = new Transform[4];
@@ -234,7 +242,14 @@ public static class SceneKit {
 				((tk2dUIToggleButtonX) f.GetValue(gui)).isOnAtStart = true;
 			}
 		}
-		panel.hornButton.gameObject.AddComponent<tk2dUIToggleButton>().uiItem = panel.hornButton;
+		// The panel's horn shows its on state only while held; the scene holds it off.
+		ToggleButonStartOff horn = panel.hornButton.gameObject.AddComponent<ToggleButonStartOff>();
+		horn.uiItem = panel.hornButton;
+		horn.activateOnPress = true;
+		horn.offStateGO = Obj("offState", horn.transform);
+		horn.onStateGO = Obj("onState", horn.transform);
+		horn.onStateGO.SetActive(false);
+		horn.gameObject.AddComponent<ShowTogglingStateToggleButton>();
 		// The settings tab scrolls a column of its controls; the compact bar is a row of its controls.
 		GameObject settings = Obj("settingsContent", panel.settingsTab.transform);
 		Fill(settings.AddComponent<SettingsGUI>());
@@ -263,9 +278,56 @@ public static class SceneKit {
 			}
 		}
 
-		// Hints point at the compact bar's controls by their field names.
+		// Each slider of the compact bar has a value bubble beside its knob: motors in per cent, the camera
+		// by number with its icon, the lights by state name, the light's bubble in the light's colour.
+		foreach (SnappingSlider slider in compact.gameObject.GetComponentsInChildren<SnappingSlider>()) {
+			SnappingSliderValueBubble bubble = Add<SnappingSliderValueBubble>("valueBubble", slider.transform);
+			bubble.snappingSlider = slider;
+			bubble.explanationBubbleGrafic = (tk2dSprite) Make(typeof(tk2dSprite), "explanationBubble", bubble.transform);
+			bubble.content = Obj("content", bubble.transform);
+			tk2dTextMesh text = (tk2dTextMesh) Make(typeof(tk2dTextMesh), slider.name + "Value", bubble.content.transform);
+			SteppedSnappingSlider stepped = slider.GetComponent<SteppedSnappingSlider>();
+			if (stepped == compact.cameraSlider) {
+				StateIndexValueText index = bubble.gameObject.AddComponent<StateIndexValueText>();
+				index.steppedSnappingSlider = stepped;
+				index.textMeshInstance = text;
+				ActivateGameObjectOnState icons = bubble.gameObject.AddComponent<ActivateGameObjectOnState>();
+				icons.steppedSnappingSlider = stepped;
+				icons.representationObjects = new GameObject[Cameras];
+				for (int i = 0; i < Cameras; i++) {
+					icons.representationObjects[i] = Obj("cameraIcon" + i, bubble.content.transform);
+				}
+			} else if (stepped != null) {
+				LocalizedStateValueText state = bubble.gameObject.AddComponent<LocalizedStateValueText>();
+				state.steppedSnappingSlider = stepped;
+				state.textMesh = text;
+				state.stateIndicesToShowText = new int[0];
+			} else if (slider != compact.dayNightSlider) {
+				PercentageValueText percent = bubble.gameObject.AddComponent<PercentageValueText>();
+				percent.valueBubble = bubble;
+				percent.textMeshInstance = text;
+			}
+			if (stepped == compact.lightSlider) {
+				StepColorValueBubble colors = bubble.gameObject.AddComponent<StepColorValueBubble>();
+				colors.steppedSnappingSlider = stepped;
+				colors.snappingSliderValueBubble = bubble;
+				colors.colorsForStates = new[] { Color.white, Color.white, Color.white, Color.white, Color.red, Color.green, Color.blue, Color.yellow, Color.black };
+			}
+		}
+
+		// The motors' sound rises with their speed.
+		foreach (SmoothMotorController motor in ride.gameObject.GetComponentsInChildren<SmoothMotorController>()) {
+			motor.gameObject.AddComponent<MotorSoundPitch>();
+		}
+
+		// Hints point at the compact bar's controls by their field names; the hint text has a shadow that
+		// fades with it.
 		HintGUI hints = Add<HintGUI>("HintGUI", root);
 		hints.gameObject.AddComponent<tk2dTextMesh>();
+		tk2dShadowedText shadow = hints.gameObject.AddComponent<tk2dShadowedText>();
+		shadow.shadowColor = Color.black;
+		shadow.displacement = new Vector2(2, -2);
+		hints.gameObject.AddComponent<tk2dColorAlsoChildrenSprite>().onlyTransparency = true;
 		List<GameObject> hinted = new List<GameObject>();
 		foreach (Transform t in compact.transform) {
 			hinted.Add(t.gameObject);

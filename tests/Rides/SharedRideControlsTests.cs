@@ -22,6 +22,8 @@ public class SharedRideControlsTests : SceneTest {
 		Assert.True(panel.activeSelf && gui.settingsTab.activeSelf);
 		Driver.Click("MerryGoRoundPanelGUI/closeButton");
 
+		Driver.Slide("MerryGoRoundCompactGUI/dreherMotorSlider", 0.8f);
+		Assert.Equal("80 %", Driver.Find("dreherMotorSliderValue").GetComponent<tk2dTextMesh>().text);
 		CameraChange cams = Get<CameraChange>();
 		Driver.Slide("cameraSlider", 1);
 		Assert.True(cams.cameras[2].gameObject.activeSelf && !cams.cameras[0].gameObject.activeSelf);
