@@ -96,5 +96,13 @@ public static class Scenes {
 		SceneKit.Fill(SceneKit.Add<CreditsWindow>("CreditsWindow"));
 		SceneKit.Fill(SceneKit.Add<FRS3Advertisement>("FRS3Advertisement"));
 		SceneKit.Add<ShowFireworkOnBuy>("ShowFireworkOnBuy").fireWorkPrefab = SceneKit.Obj("firework").transform;
+
+		// Glowing sprites behind the menu, and the loading text in the device's language.
+		for (int i = 0; i < 3; i++) {
+			SceneKit.Add<tk2dSprite>("lightEffect" + i, menu.transform).gameObject.AddComponent<LightEffect>().offset = i;
+		}
+		tk2dLocalizedTextMesh loading = menu.loadingText.gameObject.AddComponent<tk2dLocalizedTextMesh>();
+		loading.localizationKey = "loading";
+		loading.defaultString = "Loading...";
 	}
 }

@@ -18,6 +18,8 @@ public static class CentrifugeScene {
 			GameObject gondel = SceneKit.Obj("gondel" + i, ride.dreherMotorController.transform);
 			gondel.AddComponent<Rigidbody>();
 			ride.gondelHinges[i] = gondel.AddComponent<HingeJoint>();
+			// The swinging gondola keeps its place on its hinge.
+			gondel.AddComponent<ResetLocalPositionConstantly>();
 		}
 		ride.restraintController = SceneKit.Add<VirtualRestraintController>("restraint", ride.transform);
 

@@ -8,7 +8,11 @@ public static class CircusScene {
 	public static void Build() {
 		CircusRideController ride = SceneKit.Add<CircusRideController>("CircusRideController");
 		ride.armMotorController = SceneKit.Motor<ParkableMotorController>("armMotor", ride.transform, Vector3.forward);
-		ride.gondelArmMotorController = SceneKit.Motor<ParkableMotorController>("gondelArmMotor", ride.armMotorController.transform, Vector3.forward);
+		// The gondola arm turns on a mount fixed to the arm, whose angle its own is read against: carried as
+		// the arm's child here, its own angle is already taken from the arm.
+		Rigidbody mount = SceneKit.Add<Rigidbody>("armMount", ride.armMotorController.transform);
+		ride.gondelArmMotorController = SceneKit.Motor<GondelArmMotorController>("gondelArmMotor", mount.transform, Vector3.forward);
+		ride.gondelArmMotorController.hingeJoint.connectedBody = mount;
 		ride.gondelMotorController = SceneKit.Motor<ParkableMotorController>("gondelMotor", ride.gondelArmMotorController.transform, Vector3.forward);
 		ride.restraintController = SceneKit.Restraint("restraint", ride.gondelMotorController.transform);
 

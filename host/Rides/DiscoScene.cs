@@ -13,6 +13,10 @@ public static class DiscoScene {
 		ride.gondelMotorController = SceneKit.Motor<ParkableMotorController>("gondelMotor", ride.hauptMotorController.transform, Vector3.up);
 		ride.gondelMotorController.angleIndex = 1;
 		ride.restraintController = SceneKit.Restraint("restraint", ride.gondelMotorController.transform);
+		// The disco's extra lights: a strobe and a colour fade, and a blinking sign.
+		SceneKit.Add<Light>("strobeLight", ride.transform).gameObject.AddComponent<StrobeLight>();
+		SceneKit.Add<Light>("fadingLight", ride.transform).gameObject.AddComponent<LightColorFade>().colors = new[] { Color.red, Color.green, Color.blue };
+		SceneKit.Add<MeshRenderer>("sign", ride.transform).gameObject.AddComponent<BlinkingMeshRenderer>().isActive = true;
 
 		DiscoCompactGUI compact = SceneKit.Add<DiscoCompactGUI>("DiscoCompactGUI");
 		DiscoPanelGUI panel = SceneKit.Add<DiscoPanelGUI>("DiscoPanelGUI");

@@ -12,6 +12,11 @@ public static class OuterSpaceScene {
 		shot.maxSpeed = 15;
 		shot.gameObject.AddComponent<AudioSource>();
 		ride.verticalGondelShot = shot;
+		// The gondola turns half round the mast as it rises (a tilt would lead it off the mast, as the shot
+		// moves it along its own up).
+		InterpolateRotationAccordingYPos turn = shot.gameObject.AddComponent<InterpolateRotationAccordingYPos>();
+		turn.yToEndInterpolate = shot.maxHeight;
+		turn.localEulersInterpolationEnd = new Vector3(0, 180, 0);
 		ride.restraintController = SceneKit.ComplexRestraint("restraint", shot.transform);
 
 		OuterSpaceCompactGUI compact = SceneKit.Add<OuterSpaceCompactGUI>("OuterSpaceCompactGUI");

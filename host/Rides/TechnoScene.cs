@@ -25,6 +25,13 @@ public static class TechnoScene {
 			SceneKit.Motor<GondelMotorController>("gondel", lift.transform, Vector3.up);
 		}
 		SceneKit.Restraint("restraint", hub.transform);
+		// The lift's hydraulic cylinder: the outer part on the turner, the inner part on the lift, each
+		// turned toward the other's joint.
+		MovableHydraulik hydraulik = SceneKit.Add<MovableHydraulik>("hydraulik", ride.dreherMotorController.transform);
+		hydraulik.outer = hydraulik.outerJoint = SceneKit.Obj("outer", hydraulik.transform).transform;
+		hydraulik.outer.localPosition = new Vector3(3, 0, 0);
+		hydraulik.inner = hydraulik.innerJoint = SceneKit.Obj("inner", hub.transform).transform;
+		hydraulik.inner.localPosition = new Vector3(1, 0, 0);
 
 		TechnoCompactGUI compact = SceneKit.Add<TechnoCompactGUI>("TechnoCompactGUI");
 		TechnoPanelGUI panel = SceneKit.Add<TechnoPanelGUI>("TechnoPanelGUI");

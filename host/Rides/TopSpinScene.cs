@@ -29,5 +29,10 @@ public static class TopSpinScene {
 		compact.lauflichtSlider.states = new[] { "running_lights_all", "running_lights_gondel", "running_lights_back" };
 		compact.hauptMotorSlider.initialValue = 0.5f;
 		compact.gondelBrakeToggle.isOnAtStart = true;
+
+		// The last camera rides on board the gondola.
+		CopyTransformValuesFromOther onBoard = GameObject.Find("camera" + (SceneKit.Cameras - 1)).AddComponent<CopyTransformValuesFromOther>();
+		onBoard.source = GameObject.Find("Gondel").transform;
+		onBoard.takeGlobalValues = true;
 	}
 }

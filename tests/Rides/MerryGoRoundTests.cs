@@ -17,9 +17,10 @@ public class MerryGoRoundTests : SceneTest {
 		Driver.Slide("MerryGoRoundCompactGUI/dreherMotorSlider", 1);
 		UnityPlayer.Run(2);
 		Assert.Equal(50, ride.dreherMotorController.getSpeed());
-		float angle = dreher.localEulerAngles.y;
+		float angle = dreher.localEulerAngles.y, pole = Driver.Find("stange0").transform.localPosition.y;
 		UnityPlayer.Run(1);
 		Assert.Equal(50, Mathf.DeltaAngle(angle, dreher.localEulerAngles.y), 0);
+		Assert.NotEqual(pole, Driver.Find("stange0").transform.localPosition.y);
 
 		Driver.Click("MerryGoRoundCompactGUI/restraintToggle");
 		Assert.True(ride.restraintController.isClosed());
