@@ -11,6 +11,8 @@ public class SharedRideControlsTests : SceneTest {
 		Load("MerryGoRound");
 		BasicPanelRideGUI gui = Get<BasicCompactRideGUI>().panelRideGUI;
 		GameObject panel = gui.gameObject, compact = gui.compactGUI.gameObject;
+		Driver.Slide("MerryGoRoundCompactGUI/dreherMotorSlider", 0.8f);
+		Assert.Equal("80 %", Driver.Find("dreherMotorSliderValue").GetComponent<tk2dTextMesh>().text);
 		CameraChange cams = Get<CameraChange>();
 		Driver.Slide("cameraSlider", 1);
 		Assert.True(cams.cameras[2].gameObject.activeSelf && !cams.cameras[0].gameObject.activeSelf);
@@ -60,5 +62,10 @@ public class SharedRideControlsTests : SceneTest {
 		UnityPlayer.Run(0.5f);
 		Assert.True(spots.All(s => s.enabled && s.color == spots[0].color) && spots[0].color != before);
 		Assert.True(On("fadeButton1") && !On("strobeLightButton"));
+
+		// A drag on the screen turns the swipe camera, within its limits.
+		Driver.Click("MerryGoRoundPanelGUI/closeButton");
+		Driver.Drag(500, 400, 700, 400);
+		Assert.InRange(Mathf.DeltaAngle(0, cams.cameras[0].transform.localEulerAngles.y), 1, 45);
 	}
 }
