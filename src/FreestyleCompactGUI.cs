@@ -107,5 +107,6 @@ public class FreestyleCompactGUI : BasicCompactRideGUI
         // setDreherSpeedFactor stores the negated slider value.
         FRSGUIHelper.overtakeSliderValue(dreherMotorSlider, FRSGUIHelper.calcScrollbarValueToApply(0, -1, freestyleController.getDreherSpeedFactor()));
         restraintToggle.setIsOnWithoutEvents(freestyleController.restraintsAreClosingOrClosed());
+        gondelBrakeToggle.setIsOnWithoutEvents(freestyleController.isGondelBrakeActivated);
     }
 }

@@ -88,6 +88,7 @@ public class FreestylePanelGUI : BasicPanelRideGUI
         kreuzeMotorSlider.Value = freestyleController.getSpeedOfKreuze();
 
         restraintToggle.setIsOnWithoutEvents(freestyleController.restraintsAreClosingOrClosed());
+        gondelBrakeToggle.setIsOnWithoutEvents(freestyleController.isGondelBrakeActivated);
         gondolasLLToggle.setIsOnWithoutEvents(freestyleController.isLaufLichterGroupOn(0));
         backLLToggle.setIsOnWithoutEvents(freestyleController.isLaufLichterGroupOn(1));
     }

@@ -1,7 +1,7 @@
 /*
  * The freestyle's scene: the turning dreher carrying the crosses on their gondola motors, the
- * gondolas' hinges the brake damps, restraint handles, its compact bar and panel, and the parts
- * every ride scene has.
+ * gondolas' hinges about the crosses' axis, which the brake damps, restraint handles, its compact bar
+ * and panel, and the parts every ride scene has.
  */
 using UnityEngine;
 
@@ -20,6 +20,7 @@ public static class FreestyleScene {
 			GameObject gondel = SceneKit.Obj("gondel" + i, ride.crossMotorControllers[i / 2].transform);
 			gondel.AddComponent<Rigidbody>();
 			ride.gondelHinges[i] = gondel.AddComponent<HingeJoint>();
+			ride.gondelHinges[i].axis = Vector3.up;
 		}
 		ride.restraintController = SceneKit.Restraint("restraint", ride.transform, 8);
 

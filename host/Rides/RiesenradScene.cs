@@ -1,7 +1,7 @@
 /*
- * The Ferris wheel's scene: the wheel on its arm motor with four gondolas, the queue (people
- * walking from the queue's start to its end, seated in the lowest gondola on a temporary stop),
- * its compact bar and panel, and the parts every ride scene has.
+ * The Ferris wheel's scene: the wheel on its arm motor with four gondolas hanging on free hinges
+ * about its axis, the queue (people walking from the queue's start to its end, seated in the lowest
+ * gondola on a temporary stop), its compact bar and panel, and the parts every ride scene has.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -15,6 +15,11 @@ public static class RiesenradScene {
 		for (int i = 0; i < 4; i++) {
 			Transform g = SceneKit.Obj("gondola" + i, ride.hauptMotorController.transform).transform;
 			g.localPosition = Quaternion.Euler(0, 0, 90 * i) * new Vector3(0, -10, 0);
+			g.gameObject.AddComponent<Rigidbody>();
+			HingeJoint hinge = g.gameObject.AddComponent<HingeJoint>();
+			hinge.axis = Vector3.forward;
+			// A light bearing: the gondola hangs while the wheel turns slowly round it.
+			hinge.spring = new JointSpring { damper = 0.5f };
 			queue.gondolas.Add(g);
 		}
 		queue.queuePoints = new[] { SceneKit.Obj("queueStart", queue.transform).transform, SceneKit.Obj("End", queue.transform).transform };

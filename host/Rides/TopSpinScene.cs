@@ -1,8 +1,8 @@
 /*
  * The top spin's scene: the parkable arm and the gondola (named "Gondel", as TopSpinStatus looks it
- * up) hanging free on its hinge to the arm, both turning about x; water fountains, restraint handles,
- * the loop counter, its compact bar and panel, and the parts every ride scene has. The gondola swings
- * under gravity and is dragged round by a fast arm; the brake's fixed joint holds it to the arm, and
+ * up) hanging free on its hinge at the arm's end, both turning about x; water fountains, restraint
+ * handles, the loop counter, its compact bar and panel, and the parts every ride scene has. The gondola
+ * swings under gravity and is swung round by a fast arm; the brake's fixed joint holds it to the arm, and
  * the scene starts braked.
  */
 using UnityEngine;
@@ -10,9 +10,13 @@ using UnityEngine;
 public static class TopSpinScene {
 	public static void Build() {
 		TopSpinRideController ride = SceneKit.Add<TopSpinRideController>("TopSpinRideController");
-		ride.armController = SceneKit.Motor<ArmController>("arm", ride.transform, Vector3.right, 120);
-		ride.armController.angleIndex = 0;
+		// The arm hangs from a mount turned to face along x, so that its own angle about z runs all round.
+		Transform mount = SceneKit.Obj("armMount", ride.transform).transform;
+		ride.armController = SceneKit.Motor<ArmController>("arm", mount, Vector3.forward, 120);
+		mount.localPosition = new Vector3(0, 8, 0);
+		mount.localRotation = Quaternion.Euler(0, 90, 0);
 		GameObject gondel = SceneKit.Obj("Gondel", ride.transform);
+		gondel.transform.localPosition = new Vector3(0, 2, 0);
 		gondel.AddComponent<HingeJoint>().connectedBody = ride.armController.rigidbody;
 		gondel.AddComponent<FixedJoint>().connectedBody = ride.armController.rigidbody;
 		ride.gondelController = gondel.AddComponent<GondelController>();

@@ -1,5 +1,6 @@
 // Stand-in for Unity's physics components: fields kept; hinge joints turn by their motor and keep their limits,
-// and swing under gravity without them; box colliders report the contacts of rigidbodies.
+// and swing under gravity without them; a joint keeps its body on the connected body; box colliders report
+// the contacts of rigidbodies.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,25 +40,31 @@ namespace UnityEngine {
 		public JointSpring spring;
 		public bool useMotor, useLimits;
 		Quaternion start, carrierWas, parentWas;
+		Vector3 onCarrier, pivotWas, pivotSpeed;
 		bool started;
 		float spin; // a free hinge's turning speed about its axis in the world, degrees per second
-		const float Gravity = 2, Drag = 4; // per second squared for a hanging body, per second for its bearing
+		const float Gravity = 2, Drag = 4, G = 9.81f; // per second squared for a hanging body, per second for its bearing, the world's gravity
 
 		float Twist() {
 			Quaternion q = Quaternion.Inverse(start) * transform.localRotation;
 			return Twist(q, axis.normalized);
 		}
 		static float Twist(Quaternion q, Vector3 a) => Mathf.DeltaAngle(0, 2 * Mathf.Atan2(q.x * a.x + q.y * a.y + q.z * a.z, q.w) * Mathf.Rad2Deg);
-		// One fixed step: motor turns the body about the axis (in its parent's space), limits clamp the angle; a fixed joint holds it
+		// One fixed step: a body outside its connected body is carried with it at the point it started at; motor
+		// turns the body about the axis (in its parent's space), limits clamp the angle; a fixed joint holds it
 		internal void Step(float dt) {
+			bool follows = connectedBody && connectedBody.transform != transform.parent;
 			if (!started) {
 				start = transform.localRotation;
 				carrierWas = Carrier() ? Carrier().rotation : Quaternion.identity;
 				parentWas = transform.parent ? transform.parent.rotation : Quaternion.identity;
+				if (follows) onCarrier = connectedBody.transform.InverseTransformPoint(transform.position);
+				pivotWas = transform.position;
 				started = true;
 			}
 			Rigidbody body = rigidbody;
 			if (body && (body.isKinematic || (body.constraints & RigidbodyConstraints.FreezeRotation) != 0)) return;
+			if (follows) transform.position = connectedBody.transform.TransformPoint(onCarrier);
 			if (!useMotor && !useLimits) { Swing(dt); return; }
 			if (GetComponent<FixedJoint>()) return;
 			float a = Twist();
@@ -67,13 +74,17 @@ namespace UnityEngine {
 		}
 
 		Transform Carrier() => connectedBody ? connectedBody.transform : transform.parent;
-		// A plain damped pendulum: gravity turns the body's down toward the world's, the bearing drags it
-		// with its carrier (the connected body, else the parent), and a fixed joint turns it with the carrier.
+		// A plain damped pendulum: gravity, less the pivot's acceleration, turns the body's down toward it; the
+		// bearing drags it with its carrier (the connected body, else the parent) by the spring's damper where
+		// one is set, else by a fixed drag; and a fixed joint turns it with the carrier.
 		void Swing(float dt) {
-			Vector3 a = transform.rotation * axis.normalized, c = transform.rotation * Vector3.down, t = Vector3.Cross(c, Vector3.down);
+			Vector3 v = (transform.position - pivotWas) / dt, down = Vector3.down - (v - pivotSpeed) / (dt * G);
+			pivotWas = transform.position;
+			pivotSpeed = v;
+			Vector3 a = transform.rotation * axis.normalized, c = transform.rotation * Vector3.down, t = Vector3.Cross(c, down);
 			float carried = Spin(Carrier(), ref carrierWas, a, dt), moved = Spin(transform.parent, ref parentWas, a, dt);
 			if (GetComponent<FixedJoint>()) spin = carried;
-			else spin += (Gravity * (t.x * a.x + t.y * a.y + t.z * a.z) * Mathf.Rad2Deg - Drag * (spin - carried)) * dt;
+			else spin = carried + (spin + Gravity * (t.x * a.x + t.y * a.y + t.z * a.z) * Mathf.Rad2Deg * dt - carried) * (float) Math.Exp(-(spring.damper > 0 ? spring.damper : Drag) * dt);
 			transform.localRotation = transform.localRotation * Quaternion.AngleAxis((spin - moved) * dt, axis);
 		}
 		// How fast t turned about the world axis a since the last step, degrees per second

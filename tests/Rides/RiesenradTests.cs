@@ -15,6 +15,7 @@ public class RiesenradTests : SceneTest {
 		float angle = wheel.localEulerAngles.z;
 		UnityPlayer.Run(9);
 		Assert.Equal(180, Mathf.DeltaAngle(angle, wheel.localEulerAngles.z), 0);
+		Assert.All(ride.peopleController.gondolas, g => Assert.InRange(Mathf.DeltaAngle(0, g.rotation.eulerAngles.z), -20, 20));
 
 		QueuePerson first = Object.FindObjectsOfType<QueuePerson>().First();
 		int queued = Object.FindObjectsOfType<QueuePerson>().Length;

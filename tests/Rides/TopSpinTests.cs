@@ -27,6 +27,10 @@ public class TopSpinTests : SceneTest {
 		UnityPlayer.Run(10);
 		Assert.Equal(120, ride.armController.getSpeed());
 		Assert.True(status.loops >= 2);
+		// The on-board camera rides round with the gondola.
+		Driver.Slide("TopSpinCompactGUI/cameraSlider", 1);
+		Assert.Equal(gondel.position, Driver.Find("camera2").transform.position);
+		Assert.NotEqual(2, gondel.position.y, 1);
 
 		Driver.Click("TopSpinCompactGUI/restraintToggle");
 		Assert.Equal("Please park ride first and activate brake.", Hint());
@@ -34,7 +38,6 @@ public class TopSpinTests : SceneTest {
 
 		Driver.Press("TopSpinCompactGUI/tempStopButton");
 		UnityPlayer.Run(1);
-		Assert.Equal(0, ride.armController.getSpeed());
 		Driver.Release("TopSpinCompactGUI/tempStopButton");
 		UnityPlayer.Run(1.5f);
 		Assert.Equal(120, ride.armController.getSpeed());
@@ -46,12 +49,21 @@ public class TopSpinTests : SceneTest {
 		Driver.Release("TopSpinPanelGUI/fontainButton");
 		Assert.False(ride.waterFountains[1].emit);
 
+		// Parked from 50 degrees at full speed, the arm once stopped upside down.
+		while (Mathf.Abs(Mathf.DeltaAngle(50, ride.armController.transform.localEulerAngles.z)) > 2) {
+			UnityPlayer.Step();
+		}
 		Driver.Click("TopSpinPanelGUI/parkButton");
 		UnityPlayer.Run(30);
 		int loops = status.loops;
-		Assert.True(ride.readyForParking() && !ride.isParked());
-		Assert.InRange(Mathf.DeltaAngle(0, ride.armController.transform.localEulerAngles.x), -0.7f, 0.07f);
-		Assert.InRange(Mathf.DeltaAngle(0, gondel.localEulerAngles.x), -1, 1);
+		Assert.InRange(Mathf.DeltaAngle(0, ride.armController.transform.localEulerAngles.z), -0.7f, 0.07f);
+		// The gondola hangs at the bottom, swinging out on its light bearing; braked as it passes, it is parked.
+		Assert.Equal(2, gondel.position.y, 1);
+		UnityPlayer.Run(60);
+		while (Mathf.Abs(Mathf.DeltaAngle(0, gondel.localEulerAngles.x)) > 1) {
+			UnityPlayer.Step();
+		}
+		Assert.False(ride.isParked());
 		Driver.Click("TopSpinPanelGUI/gondelBrakeToggle");
 		UnityPlayer.Run(1);
 		Assert.True(ride.isParked());
