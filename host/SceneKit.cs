@@ -323,8 +323,8 @@ public static class SceneKit {
 			motor.gameObject.AddComponent<MotorSoundPitch>();
 		}
 
-		// Hints point at the compact bar's controls by their field names; the hint text has a shadow that
-		// fades with it.
+		// Hints point at the compact bar's and the panel's ride controls by their field names; the hint text
+		// has a shadow that fades with it.
 		HintGUI hints = Add<HintGUI>("HintGUI", root);
 		hints.gameObject.AddComponent<tk2dTextMesh>();
 		tk2dShadowedText shadow = hints.gameObject.AddComponent<tk2dShadowedText>();
@@ -332,7 +332,7 @@ public static class SceneKit {
 		shadow.displacement = new Vector2(2, -2);
 		hints.gameObject.AddComponent<tk2dColorAlsoChildrenSprite>().onlyTransparency = true;
 		List<GameObject> hinted = new List<GameObject>();
-		foreach (Transform t in compact.transform) {
+		foreach (Transform t in compact.transform.Cast<Transform>().Concat(panel.panelTab.transform.Cast<Transform>())) {
 			hinted.Add(t.gameObject);
 		}
 		hints.hintObjects = hinted.ToArray();
@@ -353,6 +353,9 @@ public static class SceneKit {
 		recording.recordsScrollArea.transform.parent = recording.recordingPopover.transform;
 		recording.recordItemsHolder.parent = recording.recordsScrollArea.contentContainer.transform;
 		recording.recordItemsHolder.gameObject.AddComponent<HorizontalLayout>();
+		// The list scrolls along its row of records, across the popover's 240 units.
+		recording.recordsScrollArea.scrollAxes = tk2dUIScrollbar.Axes.XAxis;
+		recording.recordsScrollArea.VisibleAreaLength = 240;
 		GameObject item = UnityPlayer.Prefab(recording.recordItemPrefab).gameObject;
 		item.AddComponent<tk2dUIItem>();
 		item.AddComponent<BoxCollider>().size = new Vector3(50, 50, 1);

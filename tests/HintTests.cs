@@ -6,13 +6,14 @@ public class HintTests : SceneTest {
 	[Fact]
 	public void RefusedOpeningFadesThePleaseParkHintAndPulsesTheParkButton() {
 		Load("MerryGoRound");
-		Driver.Click("MerryGoRoundCompactGUI/restraintToggle");
-		Driver.Slide("MerryGoRoundCompactGUI/dreherMotorSlider", 1);
+		Driver.Click("panelGuiButton");
+		Driver.Click("MerryGoRoundPanelGUI/restraintToggle");
+		Driver.Slide("MerryGoRoundPanelGUI/dreherMotorSlider", 1);
 		UnityPlayer.Run(1);
-		Driver.Click("MerryGoRoundCompactGUI/restraintToggle");
+		Driver.Click("MerryGoRoundPanelGUI/restraintToggle");
 
 		tk2dTextMesh text = Driver.Find("HintGUI").GetComponent<tk2dTextMesh>();
-		Transform park = Driver.Find("MerryGoRoundCompactGUI/parkButton").transform;
+		Transform park = Driver.Find("MerryGoRoundPanelGUI/parkButton").transform;
 		Assert.Equal("Please park ride first.", text.text);
 		UnityPlayer.Run(0.5f);
 		Assert.Equal(1.2f, park.localScale.x, 2);
