@@ -142,9 +142,22 @@ public static class Driver {
 		return moved;
 	}
 
+	// The queue's walkers, and the gondolas it boards with the riders seated in them.
+	static HashSet<Transform> Queue() {
+		HashSet<Transform> queue = new HashSet<Transform>(UnityEngine.Object.FindObjectsOfType<QueuePerson>().Select(p => p.transform));
+		foreach (QueuePeopleController q in UnityEngine.Object.FindObjectsOfType<QueuePeopleController>()) {
+			foreach (Transform gondola in q.gondolas) {
+				queue.Add(gondola);
+				queue.UnionWith(gondola.Cast<Transform>());
+			}
+		}
+		return queue;
+	}
+
 	public static string Show() {
 		StringBuilder s = new StringBuilder("scene " + Application.loadedLevelName + " screen " + Screen.width + "x" + Screen.height + "\n");
-		HashSet<Transform> moved = Moved();
+		HashSet<Transform> moved = Moved(), queue = Queue();
+		RideOverViewController menu = UnityEngine.Object.FindObjectOfType(typeof(RideOverViewController)) as RideOverViewController;
 		foreach (GameObject g in UnityPlayer.Objects.Where(g => g && g.activeInHierarchy)) {
 			StringBuilder line = new StringBuilder();
 			tk2dTextMesh text = g.GetComponent<tk2dTextMesh>();
@@ -184,6 +197,7 @@ public static class Driver {
 				if (g.GetComponent<Camera3DScaling>() != null) {
 					line.Append(" size=" + cam.orthographicSize.ToString("0.00"));
 				}
+				line.Append(" viewport=" + cam.rect + " fov=" + cam.fieldOfView.ToString("0.0"));
 			}
 			if (g.GetComponent<ScaleGuiToScreenSize>() != null) {
 				line.Append(" scale=" + g.transform.localScale.x.ToString("0.00"));
@@ -193,7 +207,10 @@ public static class Driver {
 				line.Append(" scroll " + area.scrollAxes + " visible=" + area.VisibleAreaLength.ToString("0") + " content=" + area.ContentLength.ToString("0"));
 			}
 			HingeJoint joint = g.GetComponent<HingeJoint>();
-			if (joint != null) {
+			if (queue.Contains(g.transform)) {
+				// Where they stand in the world: a seated rider where its gondola is, a gondola hanging as the wheel turns.
+				line.Append(" position=" + g.transform.position + " rotation=" + g.transform.rotation.eulerAngles);
+			} else if (joint != null) {
 				line.Append(" rotation=" + g.transform.localEulerAngles + " motor=" + joint.motor.targetVelocity.ToString("0.0"));
 			}
 			if (moved.Contains(g.transform)) {
@@ -202,10 +219,12 @@ public static class Driver {
 			if (g.GetComponent<RideInfo>() != null) {
 				line.Append(" ride");
 			}
-			if (g.transform.localScale.x == 0 || g.transform.localScale.y == 0) {
+			// Listed: what has a state to show, a control, or the menu's new badge; hidden when it or a parent is collapsed.
+			bool listed = line.Length > 0 || g.GetComponent<tk2dUIItem>() != null || (menu != null && g.transform == menu.newBadge);
+			if (Collapsed(g.transform) && (listed || g.transform.localScale.x == 0 || g.transform.localScale.y == 0)) {
 				line.Append(" hidden");
 			}
-			if (line.Length > 0 || g.GetComponent<tk2dUIItem>() != null) {
+			if (line.Length > 0 || listed) {
 				s.Append("  " + g.name + line + "\n");
 			}
 		}

@@ -53,6 +53,8 @@ public static class Scenes {
 		view.viewPortY = 0.25f;
 		view.viewPortH = 0.75f;
 		RideOverViewController menu = SceneKit.Fill(SceneKit.Add<RideOverViewController>("RideOverViewController"));
+		// The price shows on the buy button, and hides with it.
+		menu.buyPrice.transform.parent = menu.buyButton.transform;
 		menu.rideInfos = new List<RideInfo>();
 		string[] skus = typeof(FRSShopBackend).GetFields(BindingFlags.NonPublic | BindingFlags.Static)
 				.Where(f => f.IsLiteral).Select(f => (string) f.GetRawConstantValue()).ToArray();

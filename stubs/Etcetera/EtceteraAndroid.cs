@@ -1,5 +1,5 @@
 // Stand-in for the Etcetera plugin's Android dialogs (EtceteraAndroid): logs the alert or review
-// prompt and remembers the last alert so the host and tests can see it.
+// prompt and remembers the last alert so the tests can see it.
 using UnityEngine;
 
 public class EtceteraAndroid

@@ -1,5 +1,5 @@
 // Stand-in for the Windows Phone 8 store plugin (SYMETRO.WP8Store). Answers unpaid: the listing
-// holds the products of ProductIds (set by the host; the app's in-app products in the real store)
+// holds the products of ProductIds (set by the tests; the app's in-app products in the real store)
 // with a plain price, no licence is active and every purchase fails. Answers come on a later frame.
 using System;
 using System.Collections.Generic;
