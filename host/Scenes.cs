@@ -28,7 +28,14 @@ public static class Scenes {
 		foreach (Type t in typeof(Scenes).Assembly.GetTypes().Where(t => t.Name.EndsWith("Scene") && t != typeof(Scenes))) {
 			MethodInfo build = t.GetMethod("Build", BindingFlags.Public | BindingFlags.Static);
 			if (build != null) {
-				UnityPlayer.RegisterScene(t.Name.Substring(0, t.Name.Length - "Scene".Length), (Action) Delegate.CreateDelegate(typeof(Action), build));
+				Action builder = (Action) Delegate.CreateDelegate(typeof(Action), build);
+				UnityPlayer.RegisterScene(t.Name.Substring(0, t.Name.Length - "Scene".Length), () => {
+					builder();
+					// Each snapping slider's scrollbar stands at the slider's initial value.
+					foreach (SnappingSlider slider in UnityEngine.Object.FindObjectsOfType(typeof(SnappingSlider))) {
+						slider.scrollBar.Value = slider.initialValue;
+					}
+				});
 			}
 		}
 	}

@@ -72,7 +72,7 @@ public class AdjustableHubController : MonoBehaviour {
 	
 	public float getCurrentAngle()
 	{
-		return myTransform.localEulerAngles[axisIndex];
+		return Mathf.DeltaAngle(0, myTransform.localEulerAngles[axisIndex]);
 	}
 	
 	float getTargetAngle()
@@ -116,12 +116,12 @@ public class AdjustableHubController : MonoBehaviour {
 	{
 		Debug.Log(gameObject);
 		Debug.Log(myTransform);
-		return Mathf.Abs(myTransform.localEulerAngles[axisIndex]-rotationDown) < 2;
+		return Mathf.Abs(getCurrentAngle()-rotationDown) < 2;
 	}
 	
 	public bool isUp()
 	{
-		return Mathf.Abs(myTransform.localEulerAngles[axisIndex]-rotationUp) < 2;
+		return Mathf.Abs(getCurrentAngle()-rotationUp) < 2;
 	}
 	
 	void sound()
@@ -129,6 +129,7 @@ public class AdjustableHubController : MonoBehaviour {
 		if(audioSource!=null)
 		{
 			audioSource.Stop();
+			StopAllCoroutines();
 			
 			if(doPitch)
 			   audioSource.pitch = MathfX.calculatePitch(getTargetAngle()-getCurrentAngle(),speed,audioSource.clip.length); // adjust so it takes as long to set the target-angle as the sound takes!

@@ -60,11 +60,11 @@ public class AngleLiftController : MonoBehaviour {
 		
 		int indexTemp = angleIndex;
 		
-		eulers[indexTemp] = myTransform.localEulerAngles[angleIndex];
+		eulers[indexTemp] = Mathf.DeltaAngle(0, myTransform.localEulerAngles[angleIndex]);
 		
 		int mult = negativ ? -1 : 1;
 		
-		float curAngle = eulers[angleIndex];
+		float curAngle = mult*eulers[angleIndex];
 		
 		if(targetAngle<stableAngle)
 		{
@@ -99,7 +99,7 @@ public class AngleLiftController : MonoBehaviour {
 	
 	public bool isParked()
 	{
-		return Mathf.Abs(myTransform.localEulerAngles[angleIndex])-stableAngle <= .5;
+		return Mathf.Abs(Mathf.DeltaAngle(0, myTransform.localEulerAngles[angleIndex]))-stableAngle <= .5;
 	}
 	
 	public void park()
@@ -109,7 +109,7 @@ public class AngleLiftController : MonoBehaviour {
 	
 	public float getCurrentValueAsFactor()
 	{
-		return Mathf.Abs(myTransform.localEulerAngles[angleIndex]/maxAngle);
+		return Mathf.Abs(Mathf.DeltaAngle(0, myTransform.localEulerAngles[angleIndex])/maxAngle);
 	}
 	
 	void sound()
@@ -125,7 +125,7 @@ public class AngleLiftController : MonoBehaviour {
 	
 	IEnumerator stopPlaying()
 	{
-		yield return new WaitForSeconds(Mathf.Abs(targetAngle-Mathf.Abs(myTransform.localEulerAngles[angleIndex]))/factor);
+		yield return new WaitForSeconds(Mathf.Abs(targetAngle-Mathf.Abs(Mathf.DeltaAngle(0, myTransform.localEulerAngles[angleIndex])))/factor);
 		audioSource.Stop();
 	}
 }

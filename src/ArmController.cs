@@ -39,6 +39,6 @@ public class ArmController : ParkableMotorController {
 	}
 	
 	public bool isAtBottom() {
-		return transform.rotation.x < 0.1 || transform.rotation.x > 359;
+		return transform.rotation.x < 0.1 && transform.rotation.x > -0.1;
     }
 }

@@ -18,7 +18,7 @@ public class CameraChange : MonoBehaviour {
 	}
 	
 	void Update(){
-		if (DeviceDistinctor.currentOrientation() != lastOrient) {
+		if (DeviceDistinctor.currentOrientation() != lastOrient && cameras.Length > 0) {
 			lastOrient = DeviceDistinctor.currentOrientation();
 			activateCurrCam();
 		}

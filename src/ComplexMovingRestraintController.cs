@@ -37,6 +37,7 @@ public class ComplexMovingRestraintController : MonoBehaviour, IRestraintControl
 
             openTweens[i] = new GoTween(transforms[i], duration, new GoTweenConfig().localEulerAngles(toOpenValue, true).onComplete((agt) => {
                 opened = true;
+                opening = false;
             }));
             // Kept alive after finishing so the same tween can be replayed in either direction.
             openTweens[i].autoRemoveOnComplete = false;

@@ -9,8 +9,8 @@ public class DayNight : MonoBehaviour {
 	void Update(){
 		if(val > moveToVal){
 			val -= Time.deltaTime;
-			if(val < 0.0f)
-				val = 0.0f;
+			if(val < moveToVal)
+				val = moveToVal;
 		} else if(val < moveToVal){
 			val += Time.deltaTime;
 			if(val > moveToVal)

@@ -91,5 +91,6 @@ public class FreestylePanelGUI : BasicPanelRideGUI
         gondelBrakeToggle.setIsOnWithoutEvents(freestyleController.isGondelBrakeActivated);
         gondolasLLToggle.setIsOnWithoutEvents(freestyleController.isLaufLichterGroupOn(0));
         backLLToggle.setIsOnWithoutEvents(freestyleController.isLaufLichterGroupOn(1));
+        kreuzLLToggle.setIsOnWithoutEvents(freestyleController.isLaufLichterGroupOn(2));
     }
 }

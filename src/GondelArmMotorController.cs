@@ -11,7 +11,7 @@ public class GondelArmMotorController : ParkableMotorController
 		{
 			return (unadjusted-outer);
 		}else{
-			return (outer+unadjusted)/2;
+			return (unadjusted-outer+360);
 		}
 	}
 }

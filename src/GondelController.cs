@@ -41,8 +41,7 @@ public class GondelController : MonoBehaviour {
 		FixedJoint fj = GetComponent<FixedJoint>();
 		if (fj != null)
 			Destroy(fj);
-		gameObject.AddComponent<FixedJoint>();
-		GetComponent<FixedJoint>().connectedBody = arm.rigidbody;
+		gameObject.AddComponent<FixedJoint>().connectedBody = arm.rigidbody;
 	}
 
 	public void deactivateBreak() {
@@ -55,6 +54,6 @@ public class GondelController : MonoBehaviour {
 
 	public bool isAtBottom ()
 	{
-		return transform.rotation.x < 0.1 || transform.rotation.x > 359;
+		return transform.rotation.x < 0.1 && transform.rotation.x > -0.1;
 	}
 }

@@ -42,7 +42,7 @@ public class Lauflicht : MonoBehaviour {
 
 	public Material[] themats;
 	/// <summary>
-	/// Shared by every instance and filled in Awake, so setPauseForAll reaches all running lights
+	/// Shared by every instance, filled in Awake and emptied in OnDestroy, so setPauseForAll reaches all running lights
 	/// in the scene without needing references to them.
 	/// </summary>
 	private static ArrayList objectsUsing;
@@ -85,6 +85,11 @@ public class Lauflicht : MonoBehaviour {
 			themats[i].SetColor("_Color", new Color(themats[i].color.r, themats[i].color.g, themats[i].color.b, 1.0f));
 		}
 		
+	}
+	
+	private void OnDestroy ()
+	{
+		getObjectsUsing().Remove(this.gameObject);
 	}
 	
 	private static ArrayList getObjectsUsing() {

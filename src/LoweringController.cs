@@ -25,14 +25,14 @@ public class LoweringController : MonoBehaviour {
 		if(audioSource == null) audioSource = audio;
 		
 		if(objectToLower == null) objectToLower = gameObject;
-		startPosition = transform.localPosition;
+		startPosition = objectToLower.transform.localPosition;
 	}
 	
 	//Functions
 	public void lower () {
 		isRaising = isRaised = false;
 		isLowering = true;
-		Go.killAllTweensWithTarget(transform);
+		Go.killAllTweensWithTarget(objectToLower.transform);
 		// isLowered becomes true only when the tween completes, so callers see the platform as
 		// lowered only after the full duration has passed.
 		objectToLower.transform.localPositionTo(duration, startPosition+relativePositionDifference).setOnCompleteHandler(agt => {isLowered = true; isLowering = false;} );
@@ -42,7 +42,7 @@ public class LoweringController : MonoBehaviour {
 	public void raise () {
 		isLowering = isLowered = false;
 		isRaising = true;
-		Go.killAllTweensWithTarget(transform);
+		Go.killAllTweensWithTarget(objectToLower.transform);
 		objectToLower.transform.localPositionTo(duration, startPosition).setOnCompleteHandler(agt => {isRaised = true; isRaising = false;} );
 		sound();
 	}

@@ -144,12 +144,13 @@ public class MachineCompactGUI : BasicCompactRideGUI {
 		
 	/// <summary>
 	/// exceptFrom names one slider to leave untouched; null refreshes all three. Target factors are
-	/// mapped back to slider positions with the same -1 to 1 range that Update uses.
+	/// mapped back to slider positions with the same -1 to 1 range that Update uses, dreher and gondel
+	/// divided by the cap that Update applied.
 	/// </summary>
 	void overtakeSliderValues(MonoBehaviour exceptFrom = null)
 	{
-		FRSGUIHelper.overtakeSliderValue(dreherMotorSlider, FRSGUIHelper.calcScrollbarValueToApply(-1, 1, machineController.getDreherSpeedFactor(true)), exceptFrom);
-		FRSGUIHelper.overtakeSliderValue(gondelMotorSlider, FRSGUIHelper.calcScrollbarValueToApply(-1, 1, machineController.getTargetSpeedOfGondel(true)), exceptFrom);
+		FRSGUIHelper.overtakeSliderValue(dreherMotorSlider, FRSGUIHelper.calcScrollbarValueToApply(-1, 1, machineController.getDreherSpeedFactor(true) / machineController.maxAllowedFactor()), exceptFrom);
+		FRSGUIHelper.overtakeSliderValue(gondelMotorSlider, FRSGUIHelper.calcScrollbarValueToApply(-1, 1, machineController.getTargetSpeedOfGondel(true) / machineController.maxAllowedFactor()), exceptFrom);
 		FRSGUIHelper.overtakeSliderValue(traverseMotorSlider, FRSGUIHelper.calcScrollbarValueToApply(-1, 1, machineController.getTraverseSpeedFactor(true)), exceptFrom);
 	}
 }

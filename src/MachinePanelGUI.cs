@@ -145,12 +145,12 @@ public class MachinePanelGUI : BasicPanelRideGUI {
 		// not count as a user scroll and end the park.
 		if(exceptFrom == null || (exceptFrom != null && !exceptFrom.Equals(dreherMotorSlider)) ){
 			dreherMotorSlider.OnScroll -= HandleSliderOnScrollStopsParking;
-			dreherMotorSlider.Value = calcScrollbarValueToApply(-1, 1, machineController.getDreherSpeedFactor(true));
+			dreherMotorSlider.Value = calcScrollbarValueToApply(-1, 1, machineController.getDreherSpeedFactor(true) / machineController.maxAllowedFactor());
 			dreherMotorSlider.OnScroll += HandleSliderOnScrollStopsParking;
 		}
 		if(exceptFrom == null ||(exceptFrom != null && !exceptFrom.Equals(gondelMotorSlider)) ){
 			gondelMotorSlider.OnScroll -= HandleSliderOnScrollStopsParking;
-			gondelMotorSlider.Value = calcScrollbarValueToApply(-1, 1, machineController.getTargetSpeedOfGondel(true));
+			gondelMotorSlider.Value = calcScrollbarValueToApply(-1, 1, machineController.getTargetSpeedOfGondel(true) / machineController.maxAllowedFactor());
 			gondelMotorSlider.OnScroll += HandleSliderOnScrollStopsParking;
 		}
 		if(exceptFrom == null ||(exceptFrom != null && !exceptFrom.Equals(traverseMotorSlider)) ){

@@ -30,13 +30,13 @@ public static class MathfX {
 	public static float convertAngleTo180Base (float angle) {
 		
 		
-		if (angle < 90 || angle > 270)
-		{       // if angle in the critic region...
+		if (angle > 180)
+		{       // convert to -180..+180
 
 			 angle -= 360;
 
 		}
-		if(angle < 0)
+		if(angle < -180)
 		{
 			angle += 360;  
 		}

@@ -82,7 +82,7 @@ public class ScaleGuiToScreenSize : MonoBehaviour {
 		
 		if(atLeastFillScreen)
 		{
-			vec = Vector3.Min(vec,actualScale*(Screen.width/actualWidthByDesign));
+			vec = Vector3.Max(vec,actualScale*(Screen.width/actualWidthByDesign));
 		}
 		
 		vec.z = zScale;

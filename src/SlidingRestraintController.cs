@@ -73,8 +73,9 @@ public class SlidingRestraintController : MonoBehaviour, IRestraintController {
         if (diffAbs > 0.01f)
         {
             float sign = Mathf.Sign(diff);
-            // Each frame moves speed × deltaTime. Speed 0.5 at 0.02 s gives 0.01 units.
-            moveBuegel(sign * speed * Time.deltaTime);
+            // Each frame moves speed × deltaTime, at most the distance left. Speed 0.5 at 0.02 s
+            // gives 0.01 units.
+            moveBuegel(sign * Mathf.Min(speed * Time.deltaTime, diffAbs));
         }
         else
         {

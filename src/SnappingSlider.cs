@@ -36,6 +36,7 @@ public class SnappingSlider : MonoBehaviour
 	{
 		IsIdle = true;
 		_value = initialValue;
+		lastSlidingValue = initialValue;
 		setComponentReferences();
 		registerEvents();
 	}

@@ -101,6 +101,7 @@ public class SpringerPanelGUI : BasicPanelRideGUI
 
 		restraintToggle.setIsOnWithoutEvents (springerController.restraintsAreClosingOrClosed ());
 		gondolaLLToggle.setIsOnWithoutEvents (springerController.isLaufLichterGroupOn(0));
+		backLLToggle.setIsOnWithoutEvents (springerController.isLaufLichterGroupOn(1));
 	}
 
 	private void overtakeSliderValues(MonoBehaviour exceptFrom = null)

@@ -100,6 +100,7 @@ public class StarshipPanelGUI : BasicPanelRideGUI
 		restraintToggle.setIsOnWithoutEvents (starshipController.restraintsAreClosingOrClosed ());
 		armLLToggle.setIsOnWithoutEvents (starshipController.isLaufLichterGroupOn(1));
 		gondolaLLToggle.setIsOnWithoutEvents (starshipController.isLaufLichterGroupOn(0));
+		backLLToggle.setIsOnWithoutEvents (starshipController.isLaufLichterGroupOn(2));
 		loweringToggle.setIsOnWithoutEvents (starshipController.isLoweringGoingDownOrDown ());
 	}
 

@@ -81,8 +81,8 @@ public class TimelineSerializer : MonoBehaviour {
 		}
 		if(File.Exists(name)){
 			Timeline timeline=new Timeline();
-			FileStream fStream=new FileStream(name,FileMode.Open);
-			BinaryReader bReader=new BinaryReader(fStream);
+			using FileStream fStream=new FileStream(name,FileMode.Open);
+			using BinaryReader bReader=new BinaryReader(fStream);
 			float version=bReader.ReadSingle();
 			int numTimelineEntries=bReader.ReadInt32();
 			for(int i=0;i<numTimelineEntries;i++){

@@ -38,8 +38,8 @@ public class TornadoCompactGUI : BasicCompactRideGUI {
 			tornadoController.setKreuzeSpeed(kreuzeMotorSlider.Value);
 		}
 		
-		engine1status.Value = tornadoController.getDreherSpeedFactor();
-		engine2status.Value = tornadoController.getKreuzeSpeed();
+		engine1status.Value = Mathf.Abs(tornadoController.getDreherSpeedFactor());
+		engine2status.Value = Mathf.Abs(tornadoController.getKreuzeSpeed());
 	
 	}
 	
@@ -114,7 +114,7 @@ public class TornadoCompactGUI : BasicCompactRideGUI {
 		// as exceptFrom is left as the operator set it.
 		FRSGUIHelper.overtakeSliderValue(dreherMotorSlider, 
 		                                 FRSGUIHelper.calcScrollbarValueToApply(-1,1,tornadoController.getDreherSpeedFactor()), exceptFrom);
-		FRSGUIHelper.overtakeSliderValue(kreuzeMotorSlider, tornadoController.getKreuzeSpeed(), exceptFrom);
+		FRSGUIHelper.overtakeSliderValue(kreuzeMotorSlider, Mathf.Abs(tornadoController.getKreuzeSpeed()), exceptFrom);
 	}
 	
 }

@@ -120,7 +120,7 @@ public class TornadoPanelGUI : BasicPanelRideGUI {
 		}
 		if(exceptFrom == null || (exceptFrom != null && !exceptFrom.Equals(kreuzeMotorSlider))){
 			kreuzeMotorSlider.OnScroll -= HandleSliderOnScrollStopsParking;
-			kreuzeMotorSlider.Value = tornadoController.getKreuzeSpeed();
+			kreuzeMotorSlider.Value = Mathf.Abs(tornadoController.getKreuzeSpeed());
 			kreuzeMotorSlider.OnScroll += HandleSliderOnScrollStopsParking;
 		}
 	}

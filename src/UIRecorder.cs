@@ -80,6 +80,7 @@ public class UIRecorder : MonoBehaviour
 	public void play(string name)
 	{
 		stopRecord();
+		StopAllCoroutines();
 		IsPlaying = true;
 
 		if(name!=null)
@@ -136,7 +137,7 @@ public class UIRecorder : MonoBehaviour
 			uiElem.playAttributes(frame[uiElem]);
 		}
 		
-		if( isLast && PlaybackEnded != null)
+		if( isLast )
 		    stopPlaying();
 	}
 	

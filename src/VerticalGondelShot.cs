@@ -131,7 +131,7 @@ public class VerticalGondelShot : MonoBehaviour
     public float getHeightPercentage()
     {
         float initialHeight = initialPos.y;
-        return ((target.position.y - initialHeight) / (maxHeight - initialHeight));
+        return ((target.position.y - initialHeight) / maxHeight);
     }
 
     private float getShotSpeed()

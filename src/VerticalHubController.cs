@@ -71,7 +71,7 @@ public class VerticalHubController : MonoBehaviour {
 	}
 	
 	public bool isSafeUp(){
-		return isUp && isSafe;
+		return isUp;
 	}
 	
 	

@@ -48,6 +48,8 @@ public class TopSpinStatus : MonoBehaviour {
     PlayerPrefs.SetInt("tspin_overallLoops", allLoops);
     PlayerPrefs.SetInt("tspin_avgLoops", (firstRun ? loops : (avgLoops + loops) / 2));
     if (clear) {
+      avgLoops = PlayerPrefs.GetInt("tspin_avgLoops");
+      firstRun = false;
       loops = 0;
       rideTime = 0;
     }
