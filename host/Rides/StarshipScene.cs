@@ -19,11 +19,14 @@ public static class StarshipScene {
 			ride.gondelHinges[i] = gondel.AddComponent<HingeJoint>();
 		}
 		ride.restraintController = SceneKit.Restraint("restraint", cross.transform);
-		LoweringController plate = SceneKit.Add<LoweringController>("loweringPlate", ride.transform);
-		plate.relativePositionDifference = new Vector3(0, -2, 0);
-		plate.duration = 3;
-		plate.gameObject.AddComponent<AudioSource>();
-		ride.loweringController = plate;
+		// The lowering's controller moves a plate of its own, which stands a little below the ride's root.
+		LoweringController lowering = SceneKit.Add<LoweringController>("lowering", ride.transform);
+		lowering.objectToLower = SceneKit.Obj("loweringPlate", ride.transform);
+		lowering.objectToLower.transform.localPosition = new Vector3(0, -1, 0);
+		lowering.relativePositionDifference = new Vector3(0, -2, 0);
+		lowering.duration = 3;
+		lowering.gameObject.AddComponent<AudioSource>();
+		ride.loweringController = lowering;
 
 		StarshipCompactGUI compact = SceneKit.Add<StarshipCompactGUI>("StarshipCompactGUI");
 		StarshipPanelGUI panel = SceneKit.Add<StarshipPanelGUI>("StarshipPanelGUI");

@@ -24,6 +24,13 @@ public class MachineTests : SceneTest {
 		Assert.Equal(10, ride.dreherMotorController.getSpeed());
 		Assert.Equal(-5, ride.gondelMotorController.getSpeed());
 		Assert.Equal(0, ride.traverseMotorController.getSpeed());
+		// The panel and the bar take the sliders over as set, not as capped.
+		Driver.Click("panelGuiButton");
+		Driver.Click("MachinePanelGUI/closeButton");
+		UnityPlayer.Run(1);
+		Assert.Equal(10, ride.dreherMotorController.getSpeed());
+		Assert.Equal(-5, ride.gondelMotorController.getSpeed());
+		Driver.Slide("traverseMotorSlider", 1);
 
 		Driver.Click("MachineCompactGUI/mainHubToggle");
 		UnityPlayer.Run(4);

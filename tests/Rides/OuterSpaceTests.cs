@@ -44,4 +44,20 @@ public class OuterSpaceTests : SceneTest {
 		UnityPlayer.Run(1.5f);
 		Assert.True(ride.isInInitialState());
 	}
+
+	[Fact]
+	public void AGondolaStartingAboveTheGroundRisesItsFullHeight() {
+		Application.LoadLevel("OuterSpace");
+		UnityPlayer.Step();
+		OuterSpaceRideController ride = Get<OuterSpaceRideController>();
+		ride.transform.position = new Vector3(0, 5, 0);
+		UnityPlayer.Run(1.5f);
+		Driver.Click("restraintToggle");
+		UnityPlayer.Run(1.5f);
+		Driver.Slide("speedSlider", 1);
+		Driver.Press("liftButton");
+		UnityPlayer.Run(15);
+		Assert.Equal(35, ride.verticalGondelShot.transform.position.y, 1);
+		Assert.Equal(1, ride.getHeightValue(), 2);
+	}
 }

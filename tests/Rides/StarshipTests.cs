@@ -7,7 +7,7 @@ public class StarshipTests : SceneTest {
 	public void LowersThePlateRunsArmAndCrossAndParks() {
 		Load("Starship");
 		StarshipRideController ride = Get<StarshipRideController>();
-		Transform plate = ride.loweringController.transform, cross = ride.kreuzMotorController.transform;
+		Transform plate = ride.loweringController.objectToLower.transform, cross = ride.kreuzMotorController.transform;
 		tk2dTextMesh hint = Get<HintGUI>().GetComponent<tk2dTextMesh>();
 
 		// Lowering is refused while the restraints are open.
@@ -15,15 +15,22 @@ public class StarshipTests : SceneTest {
 		Assert.Equal("Please close restraints first, before using the lowering.", hint.text);
 		Assert.False(Driver.Find("loweringToggle").GetComponent<tk2dUIToggleButtonX>().IsOn);
 		UnityPlayer.Run(1);
-		Assert.Equal(0, plate.localPosition.y);
+		Assert.Equal(-1, plate.localPosition.y);
 
 		Driver.Click("restraintToggle");
 		UnityPlayer.Run(4);
 		Assert.True(ride.restraintController.isClosed());
+		// Raised again halfway down, the plate comes back up and only the raise counts.
+		Driver.Click("loweringToggle");
+		UnityPlayer.Run(1);
+		Driver.Click("loweringToggle");
+		UnityPlayer.Run(3.5f);
+		Assert.True(ride.isLoweringSafeUp() && !ride.isLoweringDown());
+		Assert.Equal(-1, plate.localPosition.y, 3);
 		Driver.Click("loweringToggle");
 		UnityPlayer.Run(3.5f);
 		Assert.True(ride.isLoweringDown());
-		Assert.Equal(-2, plate.localPosition.y, 3);
+		Assert.Equal(-3, plate.localPosition.y, 3);
 
 		Driver.Slide("hauptMotorSlider", 1);
 		Driver.Slide("gondelMotorSlider", 0);
@@ -44,7 +51,7 @@ public class StarshipTests : SceneTest {
 		Driver.Click("StarshipPanelGUI/loweringToggle");
 		UnityPlayer.Run(3.5f);
 		Assert.True(ride.isLoweringSafeUp());
-		Assert.Equal(0, plate.localPosition.y, 3);
+		Assert.Equal(-1, plate.localPosition.y, 3);
 		Driver.Click("StarshipPanelGUI/restraintToggle");
 		UnityPlayer.Run(4);
 		Assert.True(ride.isInInitialState());

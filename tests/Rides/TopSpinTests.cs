@@ -27,6 +27,11 @@ public class TopSpinTests : SceneTest {
 		UnityPlayer.Run(10);
 		Assert.Equal(120, ride.armController.getSpeed());
 		Assert.True(status.loops >= 2);
+		// Paused and back, a new session begins and the first one's loops stay in the average.
+		int session = status.loops;
+		UnityPlayer.Pause();
+		UnityPlayer.Step();
+		Assert.Equal((session + status.loops) / 2, PlayerPrefs.GetInt("tspin_avgLoops"));
 		// The on-board camera rides round with the gondola.
 		Driver.Slide("TopSpinCompactGUI/cameraSlider", 1);
 		Assert.Equal(gondel.position, Driver.Find("camera2").transform.position);
@@ -74,5 +79,21 @@ public class TopSpinTests : SceneTest {
 		UnityPlayer.Run(4);
 		Assert.True(ride.isInInitialState() && ride.restraintController.isOpened());
 		Assert.Equal(loops, status.loops);
+	}
+
+	[Fact]
+	public void ARepeatedBrakeHoldsToTheArmAndOnlyTheBottomCountsAsBottom() {
+		Load("TopSpin");
+		TopSpinRideController ride = Get<TopSpinRideController>();
+		UnityPlayer.Run(0.5f);
+		ride.activateBreak();
+		UnityPlayer.Run(0.5f);
+		Assert.Equal(ride.gondelController.arm.rigidbody, ride.gondelController.GetComponent<FixedJoint>().connectedBody);
+		Assert.True(ride.armController.isAtBottom() && ride.gondelController.isAtBottom());
+		// Turned over the top the other way round, neither is at the bottom.
+		ride.armController.transform.localRotation = Quaternion.Euler(0, 0, -170);
+		ride.gondelController.transform.localRotation = Quaternion.Euler(-170, 0, 0);
+		Assert.False(ride.armController.isAtBottom());
+		Assert.False(ride.gondelController.isAtBottom());
 	}
 }

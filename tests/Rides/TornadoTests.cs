@@ -25,6 +25,14 @@ public class TornadoTests : SceneTest {
 		float angle = cross.transform.localEulerAngles.y;
 		UnityPlayer.Run(1);
 		Assert.Equal(-40, Mathf.DeltaAngle(angle, cross.transform.localEulerAngles.y), 0);
+		// The bars show the magnitudes, and the panel and then the bar take the crosses' speed over as one.
+		Assert.Equal(0.8f, Driver.Find("engine2status").GetComponent<AdjustableUIProgressBar>().Value, 2);
+		Driver.Click("panelGuiButton");
+		UnityPlayer.Run(1);
+		Assert.Equal(-40, cross.getSpeed());
+		Driver.Click("TornadoPanelGUI/closeButton");
+		UnityPlayer.Run(3);
+		Assert.Equal(-40, cross.getSpeed());
 
 		// Turner forwards: the crosses turn round with it.
 		Driver.Slide("dreherMotorSlider", 0.8f);

@@ -50,4 +50,19 @@ public class TriangleTests : SceneTest {
 		UnityPlayer.Run(4);
 		Assert.True(ride.isInInitialState());
 	}
+
+	[Fact]
+	public void ALiftTurningToNegativeAnglesReachesItsTargetAndParks() {
+		Load("Triangle");
+		TriangleRideController ride = Get<TriangleRideController>();
+		ride.liftController.negativ = true;
+		Driver.Click("restraintToggle");
+		UnityPlayer.Run(4);
+		Driver.Slide("liftMotorSlider", 0.5f);
+		UnityPlayer.Run(3);
+		Assert.Equal(-22.5f, Mathf.DeltaAngle(0, ride.liftController.transform.localEulerAngles.z), 0);
+		Driver.Click("parkButton");
+		UnityPlayer.Run(4);
+		Assert.True(ride.isParked());
+	}
 }

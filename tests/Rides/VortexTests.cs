@@ -18,6 +18,10 @@ public class VortexTests : SceneTest {
 		Assert.Equal("Please close restraints first, before using the main lift.", hint.text);
 		Assert.False(On("mainHubToggle"));
 		UnityPlayer.Run(1);
+		// A knob pressed and let go without moving keeps the slider's starting value.
+		Driver.Press("dreherMotorSlider/thumbBtn");
+		Driver.Release("dreherMotorSlider/thumbBtn");
+		Assert.Equal(0.5f, Driver.Find("dreherMotorSlider").GetComponent<SnappingSlider>().Value);
 		Assert.Equal(0, hub.getCurrentAngle());
 
 		Driver.Click("restraintToggle");
@@ -60,5 +64,18 @@ public class VortexTests : SceneTest {
 		Driver.Click("restraintToggle");
 		UnityPlayer.Run(4);
 		Assert.True(ride.isInInitialState());
+	}
+
+	[Fact]
+	public void AHubTiltingToANegativeAngleComesToRestThere() {
+		Load("Vortex");
+		VortexRideController ride = Get<VortexRideController>();
+		ride.hubController.rotationUp = -30;
+		Driver.Click("restraintToggle");
+		UnityPlayer.Run(4);
+		Driver.Click("mainHubToggle");
+		UnityPlayer.Run(5);
+		Assert.True(ride.hubIsUp());
+		Assert.Equal(330, ride.hubController.transform.localEulerAngles.x, 0);
 	}
 }
