@@ -42,8 +42,8 @@ public class Lauflicht : MonoBehaviour {
 
 	public Material[] themats;
 	/// <summary>
-	/// Shared by every instance, filled in Awake and emptied in OnDestroy, so setPauseForAll reaches all running lights
-	/// in the scene without needing references to them.
+	/// Shared by every instance, filled in Awake and emptied in OnDestroy, so setPauseForAll reaches
+	/// all running lights in the scene without needing references to them.
 	/// </summary>
 	private static ArrayList objectsUsing;
 	private void Awake ()
