@@ -17,10 +17,6 @@ public class CentrifugeRideController : BasicRideController
     public HingeJoint[] gondelHinges;
     private Rigidbody[] gondelRigids;
 
-    public CentrifugeRideController() { 
-        
-    }
-
     void Start()
     {
         base.Start();

@@ -7,7 +7,6 @@
  * states map to running-light groups.
  */
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class DiscoCompactGUI : BasicCompactRideGUI
@@ -23,8 +22,6 @@ public class DiscoCompactGUI : BasicCompactRideGUI
 
     public AdjustableUIProgressBar engine1status;
     public AdjustableUIProgressBar engine2status;
-
-    static private Dictionary<string, int> db;
 
     void Awake()
     {

@@ -4,7 +4,6 @@
  * current speed factors, since the factors can be negative. The restraint and gondola-brake
  * toggles pass requests on, then snap to the state the controller actually reached.
  */
-using System.Collections.Generic;
 using UnityEngine;
  
 public class FreestyleCompactGUI : BasicCompactRideGUI
@@ -19,8 +18,6 @@ public class FreestyleCompactGUI : BasicCompactRideGUI
 
     public AdjustableUIProgressBar engine1status;
     public AdjustableUIProgressBar engine2status;
-
-    private static Dictionary<string, int> dc;
 
     void Awake()
     {

@@ -27,11 +27,6 @@ public class MythicalBirdPanelGUI : BasicPanelRideGUI
     /// </summary>
     private bool isParking = false;
 
-    public MythicalBirdPanelGUI()
-    {
-    }
-
-
     private void Awake()
     {
         mythicalBirdController = (MythicalBirdRideController) FindObjectOfType(typeof(MythicalBirdRideController));

@@ -14,10 +14,6 @@ public class MythicalBirdRideController : BasicRideController
 	public MovingRestraintController restraintController;
 	public AdjustableHubController hubController;
 
-	public MythicalBirdRideController()
-	{
-	}
-
 	void Start()
 	{
 		base.Start();

@@ -5,7 +5,6 @@
  * with its handler detached. The stepped lights slider maps each state name to a light group to
  * pause or resume.
  */
-using System.Collections.Generic;
 using UnityEngine;
 
 public class OuterSpaceCompactGUI : BasicCompactRideGUI
@@ -17,12 +16,6 @@ public class OuterSpaceCompactGUI : BasicCompactRideGUI
 	public SteppedSnappingSlider lauflichtSlider;
 	public AdjustableUIProgressBar engine1status;
 	public AdjustableUIProgressBar engine2status;
-	private static Dictionary<string, int> di;
-
-    public OuterSpaceCompactGUI()
-    {
-
-    }
 
     private void Awake()
     {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class SpringerCompactGUI : BasicCompactRideGUI {
 
@@ -18,8 +17,6 @@ public class SpringerCompactGUI : BasicCompactRideGUI {
 
 	public AdjustableUIProgressBar engine1status,engine2status;
 
-	private static Dictionary<string, int> dl;
-	
 	private void Awake()
 	{
 		springerController = FindObjectOfType(typeof(SpringerRideController)) as SpringerRideController;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class StarshipCompactGUI : BasicCompactRideGUI
 {
@@ -20,8 +19,6 @@ public class StarshipCompactGUI : BasicCompactRideGUI
 	public AdjustableUIProgressBar engine1status,engine2status;
 
 	private bool isParking;
-
-	private static Dictionary<string, int> dm;
 
 	private void Awake()
 	{
