@@ -69,11 +69,9 @@ public class BoosterRideController : BasicRideController {
     }
 
     public void setRestraints(bool r) {
-        bool oldValue = r;
         toggleRestraint();
-        bool currValue = restraintsAreOpeningOrOpened();
 
-        if (!oldValue && !currValue) {
+        if (!r && !restraintsAreOpeningOrOpened()) {
             HintGUI.getInstance().showTextHint(Localization.Instance.s("stop_all_engines", "Please stop all engines first."), 4);
             HintGUI.getInstance().showObjectHints("parkButton");
         }

@@ -101,10 +101,8 @@ public class CentrifugeRideController : BasicRideController
     /// </summary>
     public void setRestraints(bool r)
     {
-        bool currentInputIsOpen = r;
         toggleRestraint();
-        bool didRunning = restraintsAreOpeningOrOpened();
-        if (!currentInputIsOpen && !didRunning)
+        if (!r && !restraintsAreOpeningOrOpened())
         {
             HintGUI.getInstance().showTextHint(Localization.Instance.s("park_ride_first", "Please park ride first."), 4f);
             HintGUI.getInstance().showObjectHints("parkButton");

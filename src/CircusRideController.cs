@@ -57,10 +57,8 @@ public class CircusRideController : BasicRideController
     /// </summary>
     public void setRestraints(Boolean r)
     {
-        Boolean closeRestraints = r;
         toggleRestraint();
-        Boolean restraintsAreOrWillOpen = restraintsAreOpeningOrOpened();
-        if (!closeRestraints && !restraintsAreOrWillOpen)
+        if (!r && !restraintsAreOpeningOrOpened())
         {
             HintGUI.getInstance().showTextHint(Localization.Instance.s("park_ride_first", "Please park ride first."), 4.0f);
             HintGUI.getInstance().showObjectHints("parkButton");

@@ -113,10 +113,8 @@ public class FreestyleRideController : BasicRideController
     /// </summary>
     public void setRestraints(Boolean r)
     {
-        Boolean closeRestraints = r;
         toggleRestraint();
-        Boolean restraintsAreOrWillOpen = restraintsAreOpeningOrOpened();
-        if (!closeRestraints && !restraintsAreOrWillOpen)
+        if (!r && !restraintsAreOpeningOrOpened())
         {
             HintGUI.getInstance().showTextHint(Localization.Instance.s("stop_all_engines_and_activate_brake", "Please stop all engines first and activate brake."), 4.0f);
             HintGUI.getInstance().showObjectHints("parkButton");

@@ -71,11 +71,9 @@ public class HelixRideController : BasicRideController
     /// </summary>
     public void setRestraints(Boolean r)
     {
-        Boolean wasClosingOrClosed = r;
         this.toggleRestraint();
 
-        Boolean isOpening = restraintsAreOpeningOrOpened();
-        if (!wasClosingOrClosed && !isOpening)
+        if (!r && !restraintsAreOpeningOrOpened())
         {
             // was closed but is still closed -> is not parked -> "parken sie erstmal"
             

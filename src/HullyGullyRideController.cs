@@ -65,11 +65,9 @@ public class HullyGullyRideController : BasicRideController {
     /// </summary>
     public void setRestraints(Boolean r)
     {
-        Boolean wasClosingOrClosed = r;
         this.toggleRestraint();
 
-        Boolean isOpening = restraintsAreOpeningOrOpened();
-        if (!wasClosingOrClosed && !isOpening)
+        if (!r && !restraintsAreOpeningOrOpened())
         {
             // was closed but is still closed -> is not parked -> "parken sie erstmal"
              HintGUI.getInstance().showTextHint(Localization.Instance.s("park_ride_first", "Please park ride first."), 4.0f);

@@ -51,13 +51,11 @@ public class MachineRideController : BasicRideController {
 	/// may appear.
 	/// </summary>
 	public void setRestraints(bool r){
-		bool tryingToClose = r;
 		toggleRestraint();
-		bool isNotOpening = restraintsAreOpeningOrOpened();
 		
 		// The hint appears when opening was asked for but the restraints are neither opening nor
 		// opened, which happens when the ride was not parked and the toggle was refused.
-		if(!tryingToClose && !isNotOpening){
+		if(!r && !restraintsAreOpeningOrOpened()){
 			HintGUI.getInstance().showTextHint(Localization.Instance.s("park_ride_first","Please park ride first."),4);
 			HintGUI.getInstance().showObjectHints("parkButton");
 		}
@@ -125,16 +123,15 @@ public class MachineRideController : BasicRideController {
 	/// shows the traverse hint.
 	/// </summary>
 	public void setMainHub(bool m){
-		bool tryingToToggle = m;
 		toogleMainHub();
-		bool isTryingToGoUp = isMainHubGoingUp();
-		bool isTryingToGoDown = isMainHubGoingDown();
-		if(tryingToToggle && !isTryingToGoUp){
+		bool isGoingUp = isMainHubGoingUp();
+		bool isGoingDown = isMainHubGoingDown();
+		if(m && !isGoingUp){
 			HintGUI.getInstance().showTextHint(Localization.Instance.s("close_restraints_before_mainlift","Please close restraints first, before using the main lift."),4);
 			HintGUI.getInstance().showObjectHints("restraintToggle");
 		}
 		
-		if(!tryingToToggle && !isTryingToGoDown){
+		if(!m && !isGoingDown){
 			HintGUI.getInstance().showTextHint(Localization.Instance.s("park_traverse_before_mainlift","Please park the traverse engine, before using the lift."),4);
 			HintGUI.getInstance().showObjectHints("mainHubToggle");
 		}

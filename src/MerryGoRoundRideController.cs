@@ -40,13 +40,11 @@ public class MerryGoRoundRideController : BasicRideController {
 	}
 	
 	public void setRestraints(bool r){
-		bool tryingToClose = r;
 		// As on the machine ride, the restraint flips whatever r is; r only decides whether the
 		// park hint can appear.
 		toggleRestraint();
-		bool isNotOpening = restraintsAreOpeningOrOpened();
 		
-		if(!tryingToClose && !isNotOpening){
+		if(!r && !restraintsAreOpeningOrOpened()){
 			HintGUI.getInstance().showTextHint(Localization.Instance.s("park_ride_first","Please park ride first."),4);
 			HintGUI.getInstance().showObjectHints("parkButton");
 		}

@@ -55,10 +55,8 @@ public class MythicalBirdRideController : BasicRideController
     /// park button.
     /// </summary>
     public void setRestraints(bool r) {
-		bool tmp = r;
         toggleRestraint();
-		bool currentState = restraintsAreOpeningOrOpened();
-		if(tmp == false && currentState == false) {
+		if(!r && !restraintsAreOpeningOrOpened()) {
 			HintGUI.getInstance().showTextHint(Localization.Instance.s ("park_ride_first","Please park ride first."), 4f);
 			HintGUI.getInstance().showObjectHints("parkButton");
 		}

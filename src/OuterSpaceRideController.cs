@@ -26,11 +26,9 @@ public class OuterSpaceRideController : BasicRideController
 
     public void setRestraints(bool r)
     {
-        bool isBarActivated = r;
         toggleRestraint();
 
-        bool openingOrOpened = restraintsAreOpeningOrOpened();
-        if (!isBarActivated && !openingOrOpened)
+        if (!r && !restraintsAreOpeningOrOpened())
         {
             HintGUI.getInstance().showTextHint(Localization.Instance.s("wait_until_gondola_back_in_initial_state", "Wait until the gondola is back in inital state."), 4.0f);
         }

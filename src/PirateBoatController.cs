@@ -36,10 +36,8 @@ public class PirateBoatController : BasicRideController
 
     public void setRestraints(bool r)
     {
-        bool isBarActivated = r;
         toggleRestraint();
-        bool parked = restraintsAreOpeningOrOpened();
-        if (!isBarActivated && !parked)
+        if (!r && !restraintsAreOpeningOrOpened())
         {
             HintGUI.getInstance().showTextHint(Localization.Instance.s("park_ride_first", "Please park ride first."), 4.0f);
             HintGUI.getInstance().showObjectHints("parkButton");

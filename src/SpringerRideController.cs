@@ -46,10 +46,8 @@ public class SpringerRideController : BasicRideController
 	}
 
 	public void setRestraints(bool r){
-		bool oldRestraintsState = r;
 		toggleRestraint ();
-		bool newReStraintsState = restraintsAreOpeningOrOpened ();
-		if(!oldRestraintsState && !newReStraintsState){
+		if(!r && !restraintsAreOpeningOrOpened ()){
 			HintGUI.getInstance().showTextHint(Localization.Instance.s ("park_ride_first", "Please park ride first."), 4.0f);
 			HintGUI.getInstance().showObjectHints("parkButton");
 		}

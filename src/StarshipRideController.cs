@@ -63,11 +63,9 @@ public class StarshipRideController : BasicRideController {
 
 	public void setRestraints(bool r) {
 		
-		bool isOld = r;
 		toggleRestraint();
 		
-		bool isSafe = restraintsAreOpeningOrOpened();
-		if (!isOld && !isSafe) {
+		if (!r && !restraintsAreOpeningOrOpened()) {
 			HintGUI.getInstance().showTextHint(Localization.Instance.s("park_ride_first_and_lift_groundplate", "Please park ride first and lift plate."));
 			HintGUI.getInstance().showObjectHints("parkButton");
 			HintGUI.getInstance().showObjectHints("liftButton");
@@ -106,17 +104,15 @@ public class StarshipRideController : BasicRideController {
 
 	public void setLowering(bool m) {
 		
-		bool isOld = m;
-		
 		this.toogleLowering();
 		bool isRaising = isLoweringGoingUp();
 		bool isLowering = isLoweringGoingDown();
 
-		if (isOld && !isLowering) {
+		if (m && !isLowering) {
 			HintGUI.getInstance().showTextHint(Localization.Instance.s("close_restraints_before_lowering", "Please close restraints first, before using the lowering."));
 			HintGUI.getInstance().showObjectHints("restraintToggle");
 		}
-		if (!isOld && !isRaising) {
+		if (!m && !isRaising) {
 			HintGUI.getInstance().showTextHint(Localization.Instance.s("park_engines_before_lowering", "Please park engines, before raising the plate."));
 			HintGUI.getInstance().showObjectHints("parkButton");
 		}

@@ -55,11 +55,9 @@ public class TScanRideController : BasicRideController {
 	
 	public void setRestraints(bool r) {
 		
-		bool isOld = r;
 		toggleRestraint();
 		
-		bool isSafe = restraintsAreOpeningOrOpened();
-		if (!isOld && !isSafe) {
+		if (!r && !restraintsAreOpeningOrOpened()) {
 			HintGUI.getInstance().showTextHint(Localization.Instance.s("park_ride_first", "Please park ride first."));
 			HintGUI.getInstance().showObjectHints("parkButton");
 		}

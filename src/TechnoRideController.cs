@@ -62,11 +62,9 @@ public class TechnoRideController : BasicRideController {
 	public void setRestraints(bool r){
 		// r is the requested state, true meaning closed. Only a refused opening gets a hint,
 		// because only a lift that is not down blocks the restraints.
-		bool beforeChangingRestraintsState = r;
 		toggleRestraint();
-		bool afterChangingRestraintsState = restraintsAreOpeningOrOpened();
 		
-		if (!beforeChangingRestraintsState && !afterChangingRestraintsState){
+		if (!r && !restraintsAreOpeningOrOpened()){
 			//the restraints cant open because the mainlift is not down
 			if ( (!mainHubController.isSafe || mainHubController.isUp)){
 				HintGUI.getInstance().showTextHint( Localization.Instance.s("drive_down_mainlift_first", "Please drive down the main lift first."),4f);
@@ -149,18 +147,17 @@ public class TechnoRideController : BasicRideController {
 	public void setMainHub(bool m){
 		// m is the requested lift state, true meaning up. After the toggle attempt, the lift's new
 		// direction is compared with the request to pick the hint.
-		bool beforeChangeMHState = m;
 		toogleMainHub();
-		bool afterChangeMHgoingup = isMainHubGoingUp();
-		bool afterChangeMHgoingdopwn = isMainHubGoingDown();
+		bool isGoingUp = isMainHubGoingUp();
+		bool isGoingDown = isMainHubGoingDown();
 		
-		if (beforeChangeMHState && !afterChangeMHgoingup){
+		if (m && !isGoingUp){
 			//the main hub wouldn't go up because the restraints are not closed
 			HintGUI.getInstance().showTextHint( Localization.Instance.s("close_restraints_before_mainlift", "Please close restraints first, before using the main lift."),4f);
 			HintGUI.getInstance().showObjectHints("restraintToggle");
 		}
 		
-		if (!beforeChangeMHState && !afterChangeMHgoingdopwn){
+		if (!m && !isGoingDown){
 			//the main hub wouldn't go down because the gondel lifts are not parked
 			HintGUI.getInstance().showTextHint( Localization.Instance.s("park_gondolas_before_mainlift", "Please park the gondola lifts, before using the main lift."),4f);
 			HintGUI.getInstance().showObjectHints("mainHubToggle");

@@ -56,10 +56,8 @@ public class TheClockRideController : BasicRideController {
 	/// appear.
 	/// </summary>
 	public void setRestraints(bool r){
-		bool open = r;
 		toggleRestraint();
-		bool close = restraintsAreOpeningOrOpened();
-		if(!open && !close){
+		if(!r && !restraintsAreOpeningOrOpened()){
 			HintGUI.getInstance().showTextHint(Localization.Instance.s("park_ride_first_and_lift_groundplate", "Please park ride first and lift plate."), 4);
 			HintGUI.getInstance().showObjectHints("parkButton");
 			HintGUI.getInstance().showObjectHints("liftButton");
@@ -103,15 +101,14 @@ public class TheClockRideController : BasicRideController {
 	/// is not going up, the engines were not parked.
 	/// </summary>
 	public void setLowering(bool m){
-		bool up = m;
 		toogleLowering();
-		bool U = isLoweringGoingUp();
-		bool D = isLoweringGoingDown();
-		if(up && !D) {
+		bool isRaising = isLoweringGoingUp();
+		bool isLowering = isLoweringGoingDown();
+		if(m && !isLowering) {
 			HintGUI.getInstance().showTextHint(Localization.Instance.s("close_restraints_before_lowering", "Please close restraints first, before using the lowering."), 4);
 			HintGUI.getInstance().showObjectHints("restraintToggle");
 		}
-		if(!up && !U) {
+		if(!m && !isRaising) {
 			HintGUI.getInstance().showTextHint(Localization.Instance.s("park_engines_before_lowering", "Please park engines, before raising the plate."), 4);
 			HintGUI.getInstance().showObjectHints("parkButton");
 		}

@@ -33,12 +33,10 @@ public class TornadoRideController : BasicRideController {
 		}
 	}
 	public void setRestraints(bool r){
-		bool open = r;
 		toggleRestraint();
-		bool close = restraintsAreOpeningOrOpened();
 		// Reaching this with r false means opening was requested but refused, because the ride was
 		// not parked.
-		if(!open && !close){
+		if(!r && !restraintsAreOpeningOrOpened()){
 			HintGUI.getInstance().showTextHint(Localization.Instance.s("park_ride_first", "Please park ride first."), 4);
 			HintGUI.getInstance().showObjectHints("parkButton");
 		}

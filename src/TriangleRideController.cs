@@ -38,13 +38,9 @@ public class TriangleRideController : BasicRideController {
 	/// released according to the resulting state.
 	/// </summary>
 	public void setRestraints(bool r) {
-		bool midSetRestraints = r;
-
 		toggleRestraint ();
 
-		bool restraintsAreOpeningOrOpen = restraintsAreOpeningOrOpened();
-
-		if (!midSetRestraints && !restraintsAreOpeningOrOpen) {
+		if (!r && !restraintsAreOpeningOrOpened()) {
 			HintGUI.getInstance().showTextHint(Localization.Instance.s("park_ride_first", "Please park ride first."), 4f);
 			HintGUI.getInstance().showObjectHints("parkButton");
 		}

@@ -97,10 +97,8 @@ public class VortexRideController : BasicRideController {
 	}
 	
 	public void setRestraints(bool r){
-		bool wishClosed = r;
 		toggleRestraint ();
-		bool actOpened = restraintsAreOpeningOrOpened ();
-		if (!wishClosed && !actOpened) {
+		if (!r && !restraintsAreOpeningOrOpened ()) {
 			HintGUI.getInstance().showTextHint( Localization.Instance.s("park_ride_first" , "Please park ride first.") , 4f);
 			HintGUI.getInstance().showObjectHints("parkButton");
 		}
