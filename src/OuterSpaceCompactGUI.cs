@@ -64,10 +64,10 @@ public class OuterSpaceCompactGUI : BasicCompactRideGUI
 			outerSpaceRideController.togglePauseOfAllLauflichter();
 			break;
 		case "running_lights_mast":
-			outerSpaceRideController.togglePauseOfLauflichterOfGroup(0);
+			outerSpaceRideController.togglePauseOfLauflichterOfGroup((int)OuterSpaceRideController.RIDE_OBJECT_GROUPS.MAST);
 			break;
 		case "running_lights_back":
-			outerSpaceRideController.togglePauseOfLauflichterOfGroup(1);
+			outerSpaceRideController.togglePauseOfLauflichterOfGroup((int)OuterSpaceRideController.RIDE_OBJECT_GROUPS.BACK);
 			break;
 		}
 	}

@@ -58,8 +58,8 @@ public class OuterSpacePanelGUI : BasicPanelRideGUI
     {
         speedSlider.Value = outerSpaceController.getShotSpeedValue();
         restraintToggle.setIsOnWithoutEvents(outerSpaceController.restraintsAreClosingOrClosed());
-        mastLLToggle.setIsOnWithoutEvents(outerSpaceController.isLaufLichterGroupOn(0));
-        backLLToggle.setIsOnWithoutEvents(outerSpaceController.isLaufLichterGroupOn(1));
+        mastLLToggle.setIsOnWithoutEvents(outerSpaceController.isLaufLichterGroupOn((int)OuterSpaceRideController.RIDE_OBJECT_GROUPS.MAST));
+        backLLToggle.setIsOnWithoutEvents(outerSpaceController.isLaufLichterGroupOn((int)OuterSpaceRideController.RIDE_OBJECT_GROUPS.BACK));
     }
 
 }

@@ -35,12 +35,12 @@ public class RiesenradPanelGUI : BasicPanelRideGUI
 
 	private void HandleOuterLLToggleOnToggle (tk2dUIToggleButtonX obj)
 	{
-		riesenradController.togglePauseOfLauflichterOfGroup(1);
+		riesenradController.togglePauseOfLauflichterOfGroup((int)RiesenradRideController.RIDE_OBJECT_GROUPS.OUTSIDECIRCLE);
 	}
 
 	private void HandleInnerLLToggleOnToggle (tk2dUIToggleButtonX obj)
 	{
-		riesenradController.togglePauseOfLauflichterOfGroup(0);
+		riesenradController.togglePauseOfLauflichterOfGroup((int)RiesenradRideController.RIDE_OBJECT_GROUPS.INNERCIRCLE);
 	}
 
 	private void HandleTempStopButtonOnReleaseUIItem (tk2dUIItem obj)
@@ -57,8 +57,8 @@ public class RiesenradPanelGUI : BasicPanelRideGUI
 	{
 		overtakeSliderValues ();
 
-		innerLLToggle.setIsOnWithoutEvents(riesenradController.isLaufLichterGroupOn(0));
-		outerLLToggle.setIsOnWithoutEvents(riesenradController.isLaufLichterGroupOn(1));
+		innerLLToggle.setIsOnWithoutEvents(riesenradController.isLaufLichterGroupOn((int)RiesenradRideController.RIDE_OBJECT_GROUPS.INNERCIRCLE));
+		outerLLToggle.setIsOnWithoutEvents(riesenradController.isLaufLichterGroupOn((int)RiesenradRideController.RIDE_OBJECT_GROUPS.OUTSIDECIRCLE));
 	}
 
 	void overtakeSliderValues()
