@@ -62,8 +62,8 @@ public abstract class AbstractLayout : MonoBehaviour
 	protected abstract int vectorIndex();
 
 	static int CompareLayoutablesByXPos(ILayoutableElement a, ILayoutableElement b) {
-		var elemA = a.getPosition();
-		var elemB = b.getPosition();
-		return elemA.x.CompareTo(elemB.x);
+		var posA = a.getPosition();
+		var posB = b.getPosition();
+		return posA.x.CompareTo(posB.x);
 	}
 }

@@ -58,9 +58,7 @@ public class AngleLiftController : MonoBehaviour {
 		
 		Vector3 eulers = Vector3.zero;
 		
-		int indexTemp = angleIndex;
-		
-		eulers[indexTemp] = Mathf.DeltaAngle(0, myTransform.localEulerAngles[angleIndex]);
+		eulers[angleIndex] = Mathf.DeltaAngle(0, myTransform.localEulerAngles[angleIndex]);
 		
 		int mult = negativ ? -1 : 1;
 		

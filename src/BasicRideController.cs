@@ -83,14 +83,14 @@ public abstract class BasicRideController : MonoBehaviour {
 		lauflichtController.togglePauseOfAllLauflichter();		
 	}
 	
-	public void togglePauseOfLauflichterOfGroup(int gro)
+	public void togglePauseOfLauflichterOfGroup(int groupNum)
 	{
-		lauflichtController.togglePauseOfLauflichterOfGroup(gro);			
+		lauflichtController.togglePauseOfLauflichterOfGroup(groupNum);			
 	}
 	
-	public bool isLaufLichterGroupOn(int gro)
+	public bool isLaufLichterGroupOn(int groupNum)
 	{
-		return lauflichtController.groupIsOn(gro);	
+		return lauflichtController.groupIsOn(groupNum);	
 	}
 
 	// Camera

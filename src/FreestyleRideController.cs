@@ -26,8 +26,7 @@ public class FreestyleRideController : BasicRideController
     {
         // A fresh JointSpring carries only the damper value. Its other fields keep their defaults
         // and replace whatever the hinges held.
-        JointSpring spring;
-        spring = new JointSpring();
+        JointSpring spring = new JointSpring();
         spring.damper = val;
         foreach (HingeJoint hinge in gondelHinges)
         {

@@ -3,9 +3,9 @@ using UnityEngine;
 public class HorizontalLayout : AbstractLayout 
 {
 	static int CompareLayoutablesByXPos(ILayoutableElement a, ILayoutableElement b) {
-		var elemA = a.getPosition();
-		var elemB = b.getPosition();
-		return elemA.x.CompareTo(elemB.x);
+		var posA = a.getPosition();
+		var posB = b.getPosition();
+		return posA.x.CompareTo(posB.x);
 	}
 
 	protected override int sortElements(ILayoutableElement a, ILayoutableElement b){

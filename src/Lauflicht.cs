@@ -117,18 +117,18 @@ public class Lauflicht : MonoBehaviour {
 	public void setPause(bool pause) {
 		this.pause = pause;
 		
-		Shader todo;
+		Shader shader;
 		// Pausing swaps in the off shader and the resting texture together; unpausing only
 		// restores the shader, and the next Update puts a frame texture back.
 		if (pause) {
-			todo = lauflichtOffShader;
+			shader = lauflichtOffShader;
 			themats[i].mainTexture = initialTexture;
 			
 		} else {
-			todo = initialSelfIlluminShader;
+			shader = initialSelfIlluminShader;
 		}
 		
-		themats[i].shader = todo;
+		themats[i].shader = shader;
 	}
 	public int currentFrame{
 		get{

@@ -5,8 +5,8 @@ public static class MathfX {
 	public static float calculatePitch(float distance, float speed, float length) {
 
 		float travelTime = (Mathf.Abs(distance)/speed) ;
-		float bitch = length / travelTime;
-		return bitch;
+		float pitch = length / travelTime;
+		return pitch;
 	}
 	
 	public static float ClampAngle (float angle, float min, float max) {

@@ -69,9 +69,9 @@ public class MythicalBirdPanelGUI : BasicPanelRideGUI
     /// Magnitudes of 0.05 or less return 0: 0.04 gives 0 and 0.3 gives 0.3.
     /// </summary>
     private float CalcFactorValueToApply(float min, float max, float val) {
-        float range = Mathf.Lerp( min,  max,  val);
-        if(Mathf.Abs (range) > 0.05f) {
-            return range;
+        float value = Mathf.Lerp( min,  max,  val);
+        if(Mathf.Abs (value) > 0.05f) {
+            return value;
         } else {
             return 0.0f;
         }

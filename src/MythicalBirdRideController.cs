@@ -91,13 +91,13 @@ public class MythicalBirdRideController : BasicRideController
 
 	public void setDreherSpeedFactor(float val) {
 		if(movementAllowed()) {
-			float temp = val;
+			float factor = val;
 			// A hub factor above 0.5 raises the main motor to at least 0.8. For example, a request
 			// of 0.3 with the hub at 0.6 sets 0.8.
 			if(getHubFactor()>0.5f) {
-				temp = Mathf.Max(0.8f,val);
+				factor = Mathf.Max(0.8f,val);
 			}
-			dreherMotorController.setSpeedFactor(temp);
+			dreherMotorController.setSpeedFactor(factor);
 		}
 	}
 

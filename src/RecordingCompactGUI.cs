@@ -104,8 +104,8 @@ public class RecordingCompactGUI : MonoBehaviour
 
 	void removeRecordItems(){
 		for (int i = 0; i < recordItemsHolder.GetChildCount(); i++) {
-			var children = recordItemsHolder.GetChild(i);
-			Destroy(children.gameObject);
+			var child = recordItemsHolder.GetChild(i);
+			Destroy(child.gameObject);
 		}
 		recordItemsHolder.DetachChildren();
 	}
@@ -125,15 +125,15 @@ public class RecordingCompactGUI : MonoBehaviour
 			#endregion
 			int nextPos = 0;
 			int amountNewRecords = 0;
-			Transform obj = null;
+			Transform recordItem = null;
 			
 			foreach (var recordName in list) {
 				string newName = recordName.Substring(recordName.LastIndexOf("/")+1).Replace(".rec", string.Empty);
-				obj = generatedRecordItem(newName, recordName);
+				recordItem = generatedRecordItem(newName, recordName);
 				// place
-				Vector3 newLocalPosition = obj.localPosition;
+				Vector3 newLocalPosition = recordItem.localPosition;
 				newLocalPosition.x = nextPos;
-				obj.localPosition = newLocalPosition;
+				recordItem.localPosition = newLocalPosition;
 				nextPos++;
 				amountNewRecords++;
 			}

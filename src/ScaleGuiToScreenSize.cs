@@ -27,11 +27,11 @@ public class ScaleGuiToScreenSize : MonoBehaviour {
 	
 	void OnDestroy()
 	{
-		ScreenManager men = ScreenManager.instance;
-		if(men!=null)
+		ScreenManager screenManager = ScreenManager.instance;
+		if(screenManager!=null)
 		{
-			men.ResolutionChanged -= HandleScreenObserverinstanceResolutionChanged;
-			men.DeviceOrientationChanged -= HandleScreenObserverinstanceDeviceOrientationChanged;
+			screenManager.ResolutionChanged -= HandleScreenObserverinstanceResolutionChanged;
+			screenManager.DeviceOrientationChanged -= HandleScreenObserverinstanceDeviceOrientationChanged;
 		}
 	}
 

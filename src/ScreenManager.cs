@@ -97,11 +97,11 @@ public class ScreenManager : MonoBehaviour {
 		}
 	}
 	
-	public void SetResolution(float percentageOfInitialX, float y) {
+	public void SetResolution(float percentageOfInitialX, float percentageOfInitialY) {
 		// Both factors multiply the size captured at start; 0.5 and 0.5 of 2048x1536 request
 		// 1024x768, which is then turned to match the current orientation.
 		int width = (int) (percentageOfInitialX * initalResolution.width);
-		int height = (int) (y * initalResolution.height);
+		int height = (int) (percentageOfInitialY * initalResolution.height);
 		
 		if (width != Screen.width || height != Screen.height) {
 			adjustResolutionToOrientation(width, height);

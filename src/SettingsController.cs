@@ -147,10 +147,10 @@ public class SettingsController : MonoBehaviour {
 			{
 				if (cam != null)
 				{
-					MobileBloomC res = cam.GetComponent<MobileBloomC>();
-					if (res != null)
+					MobileBloomC bloom = cam.GetComponent<MobileBloomC>();
+					if (bloom != null)
 					{
-						res.enabled = mobileBloom;
+						bloom.enabled = mobileBloom;
 					}
 				}
 			}

@@ -53,21 +53,21 @@ public class SlidingRestraintController : MonoBehaviour, IRestraintController {
         }
 
         float diff = 0;
-        float targetState = 0;
+        float targetValue = 0;
         bool newOpenState = false;
         if (state == STATES.RAISE)
         {
-            targetState = openedValue;
+            targetValue = openedValue;
             newOpenState = true;
         }
         else if (state == STATES.CLOSE)
         {
-            targetState = closedValue;
+            targetValue = closedValue;
             newOpenState = false;
         }
         // For example, target 1.0 and position 0.2 give a diff of 0.8, so the bars move in the
         // positive direction.
-        diff = targetState - getLocalPosition();
+        diff = targetValue - getLocalPosition();
 
         float diffAbs = Mathf.Abs(diff);
         if (diffAbs > 0.01f)

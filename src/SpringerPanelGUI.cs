@@ -12,7 +12,7 @@ public class SpringerPanelGUI : BasicPanelRideGUI
 
 	public tk2dUIToggleButtonX gondolaLLToggle, backLLToggle;
 
-	private bool isParking, raiseHubSlider;
+	private bool isParking, hubButtonHeld;
 
 	private void Awake()
 	{
@@ -42,7 +42,7 @@ public class SpringerPanelGUI : BasicPanelRideGUI
 	{
 		if(!isParking){
 			springerController.setDreherSpeedFactor (CalcFactorValueToApply (-1.0f, 1.0f, dreherMotorSlider.Value));
-			if(raiseHubSlider)
+			if(hubButtonHeld)
 				springerController.raiseHub();
 			else
 				springerController.stopRaiseHub();
@@ -57,12 +57,12 @@ public class SpringerPanelGUI : BasicPanelRideGUI
 
 	private void HandleHubOnDownUIItem (tk2dUIItem obj)
 	{
-		raiseHubSlider = true;
+		hubButtonHeld = true;
 	}
 	
 	private void HandleHubOnReleaseUIItem (tk2dUIItem obj)
 	{
-		raiseHubSlider = false;
+		hubButtonHeld = false;
 	}
 
 	private void HandleSliderOnScrollStopsParking (tk2dUIScrollbar obj)

@@ -39,14 +39,12 @@ public class SwipeCamera : MonoBehaviour {
 					return;
 				}
 				
-				Vector2 v = posOnLastUpdate - p;
-				Vector2 mv = v;
+				Vector2 mv = posOnLastUpdate - p;
 				
 				// Normalizing throws away the drag length, so a fast swipe and a slow one turn the
 				// camera at the same rate.
 				mv.Normalize();
 				
-				mv.Set(mv.x, mv.y);
 				Vector3 rot = this.transform.localEulerAngles;
 			
 				float myspeed = speed;

@@ -90,10 +90,10 @@ public class UIRecorder : MonoBehaviour
 		{
 			int i = 1;
 			
-			foreach(KeyValuePair<float,Dictionary<RecordableUIElement,Dictionary<string,object>>> T in timeline)
+			foreach(KeyValuePair<float,Dictionary<RecordableUIElement,Dictionary<string,object>>> frame in timeline)
 			{
 				bool lastKey = (i==timeline.Count);
-				StartCoroutine(playFrame(T.Key,lastKey));
+				StartCoroutine(playFrame(frame.Key,lastKey));
 				i++;
 			}
 		}

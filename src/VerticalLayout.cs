@@ -8,9 +8,9 @@ public class VerticalLayout : AbstractLayout
 	}
 
 	static int CompareLayoutablesByYPos(ILayoutableElement a, ILayoutableElement b) {
-		var elemA = a.getPosition();
-		var elemB = b.getPosition();
-		return elemB.y.CompareTo(elemA.y);
+		var posA = a.getPosition();
+		var posB = b.getPosition();
+		return posB.y.CompareTo(posA.y);
 	}
 
 	protected override void finishedLayout (Vector2 curPos){
